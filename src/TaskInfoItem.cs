@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// One row showing a level task's progress as "done/total", with a tick when the task is complete.
+/// </summary>
+public class TaskInfoItem : BaseObject
+{
+	private UILabel labcontent;
+
+	private UILabel labpro;
+
+	private UISprite imgselect;
+
+	private void Awake()
+	{
+		this.labcontent = base.transform.Find("labcontent").GetComponent<UILabel>();
+		this.imgselect = base.transform.Find("imgselect").GetComponent<UISprite>();
+		this.labpro = base.transform.Find("labpro").GetComponent<UILabel>();
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public void setTaskInfo(LevelTaskType type, int leveid)
+	{
+		int hashCode = type.GetHashCode();
+		int num = LocalDataPrefs.gameData.getTaskPro(leveid, hashCode);
+		int taskSum = Data.getTaskSum(leveid, hashCode);
+		// Progress above the total is capped at the total and turns the texts green. When progress
+		// exactly equals the total, the tick shows but the colour is left unchanged.
+		if (num > taskSum)
+		{
+			num = taskSum;
+			this.labpro.color = Color.green;
+			this.labcontent.color = Color.green;
+		}
+		this.labpro.text = num + "/" + taskSum;
+		if (num >= taskSum)
+		{
+			this.imgselect.gameObject.SetActive(true);
+		}
+		else
+		{
+			this.imgselect.gameObject.SetActive(false);
+		}
+	}
+}
