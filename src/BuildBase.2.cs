@@ -1,10 +1,8 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using Spine.Unity;
-using UnityEngine.UI;
 using Spine;
 public partial class BuildBase : BaseObject {
 	/// <summary>

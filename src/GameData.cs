@@ -1156,9 +1156,9 @@ public class GameData : SerializableBean
 			this.iosPurchaseids.Add(pid);
 			this.iosPurchases.Add(strios);
 		}
-		for (int i = 0; i < PlatformTool.kProducts.Length; i++)
+		for (int i = 0; i < PlatformTools.kProducts.Length; i++)
 		{
-			if (pid == PlatformTool.kProducts[i])
+			if (pid == PlatformTools.kProducts[i])
 			{
 				if (i == 0)
 				{

@@ -1,5 +1,4 @@
 using System;
-using FastDev;
 using UnityEngine;
 
 public class LocalDataPrefs

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastDev;
 using UnityEngine.Audio;
 /// <summary>
 /// The AudioListener requirement means adding this player also guarantees a listener on the object.

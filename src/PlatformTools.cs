@@ -1,11 +1,13 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using FastDev;
 using System.IO;
 using System;
 public class PlatformTools
 {
+    // Store product ids in the order GameData.setiosPurchase reads them: VIP, captain 5, captain 5 with VIP.
+    public static string[] kProducts = new string[] { "com.game.vip", "com.game.captain5", "com.game.captain5vip" };
+
     //截取区域截图
     //x,y 左下角
     public static IEnumerator CutScreenCapture(int scrX, int scrY, int width, int height,PageCallBackobj callObj,PageCallBackobj pathName)

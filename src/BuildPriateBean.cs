@@ -1,0 +1,6 @@
+/// <summary>
+/// One pirate of BuildItemDataBean.listpirates.
+/// </summary>
+public class BuildPriateBean : SerializableBean
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of GameData.listChecks.
+/// </summary>
+public class CheckBean : SerializableBean
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An energy icon of the title bar.
+/// </summary>
+public class EnergyItem : BaseObject
+{
+}

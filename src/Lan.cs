@@ -1,0 +1,7 @@
+/// <summary>
+/// Language texts.
+/// </summary>
+public class Lan
+{
+	public static string[] Common;
+}

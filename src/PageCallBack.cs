@@ -1,0 +1,4 @@
+/// <summary>
+/// The general parameterless callback.
+/// </summary>
+public delegate void PageCallBack();

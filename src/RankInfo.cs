@@ -1,0 +1,10 @@
+using System;
+
+// A rank list answer
+[Serializable]
+public class RankInfo
+{
+	public RankInfo ()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of the ship item table.
+/// </summary>
+public class ShipItemDefBean
+{
+	public int id;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One row of the sign-in table.
+/// </summary>
+public class SignInDefBean
+{
+}

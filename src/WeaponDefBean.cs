@@ -1,0 +1,13 @@
+/// <summary>
+/// One row of the weapon table.
+/// </summary>
+public class WeaponDefBean
+{
+	public int id;
+	public int gun;
+	public float gunadd;
+	public float attadd;
+	public int lvmax;
+	public AntiCrackNum pirce;
+	public AntiCrackNum upgrade;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The spine files a UISpineAni can show.
+/// </summary>
+public enum spinetype
+{
+	title,
+}

@@ -1,0 +1,216 @@
+// Stand-in for Unity's scene objects (UnityEngine.Object, GameObject, Component, Behaviour,
+// MonoBehaviour): a tree of GameObjects holding components, with the message methods run by
+// Engine. Written from the game's calls; it is not Unity's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+        string objName;
+        public virtual string name { get { return objName; } set { objName = value; } }
+        public HideFlags hideFlags;
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj == null) return;
+            if (t <= 0f) Engine.pendingDestroy.Add(obj);
+            else Engine.DestroyLater(obj, t);
+        }
+        public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
+        internal virtual void DestroyNow() { destroyed = true; }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static Object Instantiate(Object original)
+        {
+            GameObject go = original as GameObject;
+            if (go == null) throw new NotSupportedException("only GameObjects are instantiated here");
+            GameObject clone = go.CloneTree(null);
+            clone.SetParentInternal(null);
+            Engine.Activate(clone);
+            return clone;
+        }
+
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            if (IsNull(a) || IsNull(b)) return IsNull(a) && IsNull(b);
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+        public GameObject gameObject { get { return go; } }
+        public Transform transform { get { return go.transform; } }
+        public override string name { get { return go.name; } set { go.name = value; } }
+        public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return go.GetComponent(type); }
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (this is Behaviour b && b.awoken && go.activeInHierarchy && b.enabled) Engine.Send(b, "OnDisable");
+            if (this is Behaviour b2 && b2.awoken) Engine.Send(b2, "OnDestroy");
+            destroyed = true;
+            go.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool on = true;
+        internal bool awoken, started;
+        public bool enabled
+        {
+            get { return on; }
+            set
+            {
+                if (on == value) return;
+                on = value;
+                if (awoken && go.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
+            }
+        }
+        public bool isActiveAndEnabled { get { return on && go != null && go.activeInHierarchy; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
+        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
+        public void CancelInvoke() { Engine.CancelInvoke(this); }
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        readonly Transform trans;
+        bool selfActive = true;
+        internal bool building;
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            this.name = name;
+            trans = new Transform();
+            trans.go = this;
+            components.Add(trans);
+            Engine.roots.Add(this);
+        }
+        internal GameObject(string name, bool asset) : this(name) { if (asset) { Engine.roots.Remove(this); building = true; } }
+
+        public Transform transform { get { return trans; } }
+        public GameObject gameObject { get { return this; } }
+        public bool activeSelf { get { return selfActive; } }
+        public bool activeInHierarchy
+        {
+            get { return selfActive && !building && !destroyed && (trans.parentT == null || trans.parentT.go.activeInHierarchy); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (selfActive == value) return;
+            bool was = activeInHierarchy;
+            if (!value && was) Engine.Deactivate(this);
+            selfActive = value;
+            if (value && activeInHierarchy) Engine.Activate(this);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(req.type) == null) AddComponent(req.type);
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.go = this;
+            components.Add(c);
+            if (activeInHierarchy && c is Behaviour b) Engine.Wake(b);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public T[] GetComponents<T>()
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components) if (c is T t) list.Add(t);
+            return list.ToArray();
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> list = new List<T>();
+            Collect(this, includeInactive, list);
+            return list.ToArray();
+        }
+        static void Collect<T>(GameObject g, bool inactive, List<T> list)
+        {
+            if (!inactive && !g.activeInHierarchy) return;
+            foreach (Component c in g.components) if (c is T t) list.Add(t);
+            foreach (Transform child in g.trans.children.ToArray()) Collect(child.go, inactive, list);
+        }
+
+        internal void SetParentInternal(Transform parent)
+        {
+            Transform old = trans.parentT;
+            if (old != null) old.children.Remove(trans);
+            else Engine.roots.Remove(this);
+            trans.parentT = parent;
+            if (parent != null) parent.children.Add(trans);
+            else if (!building) Engine.roots.Add(this);
+        }
+
+        internal GameObject CloneTree(Transform parent)
+        {
+            GameObject clone = new GameObject(name, true);
+            clone.selfActive = selfActive;
+            clone.layer = layer;
+            clone.trans.localPosition = trans.localPosition;
+            clone.trans.localScale = trans.localScale;
+            clone.trans.localRotation = trans.localRotation;
+            foreach (Component c in components)
+                if (!(c is Transform))
+                {
+                    Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                    copy.go = clone;
+                    clone.components.Add(copy);
+                }
+            if (parent != null) clone.SetParentInternal(parent);
+            foreach (Transform child in trans.children) child.go.CloneTree(clone.trans);
+            clone.building = false;
+            return clone;
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (activeInHierarchy) Engine.Deactivate(this);
+            foreach (Transform child in trans.children.ToArray()) child.go.DestroyNow();
+            foreach (Component c in components.ToArray())
+                if (c is Behaviour b && b.awoken) Engine.Send(b, "OnDestroy");
+            foreach (Component c in components) c.destroyed = true;
+            SetParentInternal(null);
+            Engine.roots.Remove(this);
+            destroyed = true;
+        }
+    }
+}

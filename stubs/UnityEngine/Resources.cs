@@ -1,0 +1,109 @@
+// Stand-in for Unity's Resources folder: Assets/Resources. "Prefabs/X" is built from the plain
+// description Prefabs/X.txt, a ".wav" file gives an AudioClip, any other file a TextAsset; a missing
+// resource gives null, as in Unity.
+//
+// A prefab description has one line per object: "path = Type, Type" (the root's path is "."),
+// where the types are component class names; a line holding only a path makes an object with no
+// component. Parents are made before their children. Lines starting with '#' are comments.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+        public static Object Load(string path)
+        {
+            Object asset;
+            if (loaded.TryGetValue(path, out asset)) return asset;
+            string folder = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path));
+            string stem = Path.GetFileName(path);
+            string file = Directory.Exists(folder)
+                ? Directory.GetFiles(folder, stem + ".*").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == stem)
+                : null;
+            if (file == null) return null;
+            if (path.StartsWith("Prefabs/") && file.EndsWith(".txt")) asset = BuildPrefab(stem, File.ReadAllLines(file));
+            else if (file.EndsWith(".wav")) asset = AudioClip.FromWav(stem, File.ReadAllBytes(file));
+            else asset = new TextAsset { name = stem, bytes = File.ReadAllBytes(file) };
+            loaded[path] = asset;
+            return asset;
+        }
+
+        static GameObject BuildPrefab(string name, string[] lines)
+        {
+            GameObject root = new GameObject(name, true);
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] parts = line.Split('=');
+                string path = parts[0].Trim();
+                GameObject go = path == "." ? root : MakePath(root, path);
+                if (parts.Length > 1)
+                    foreach (string typeName in parts[1].Split(','))
+                        go.AddComponent(FindType(typeName.Trim()));
+            }
+            return root;
+        }
+
+        static GameObject MakePath(GameObject root, string path)
+        {
+            Transform cur = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = cur.Find(part);
+                if (next == null)
+                {
+                    GameObject child = new GameObject(part, true);
+                    child.SetParentInternal(cur);
+                    next = child.transform;
+                }
+                cur = next;
+            }
+            return cur.gameObject;
+        }
+
+        static Type FindType(string name)
+        {
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Type t in asm.GetExportedTypesSafe())
+                    if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return t;
+            throw new InvalidOperationException("prefab names an unknown component type: " + name);
+        }
+
+        static Type[] GetExportedTypesSafe(this System.Reflection.Assembly asm)
+        {
+            try { return asm.IsDynamic ? Type.EmptyTypes : asm.GetExportedTypes(); }
+            catch (Exception) { return Type.EmptyTypes; }
+        }
+
+        /// <summary>Every live object of the type in the scene (GameObjects and components).</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject g in Engine.roots.ToArray()) Walk(g, type, found);
+            Array result = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
+            return (Object[])result;
+        }
+
+        static void Walk(GameObject g, Type type, List<Object> found)
+        {
+            if (type.IsInstanceOfType(g)) found.Add(g);
+            foreach (Component c in g.components) if (type.IsInstanceOfType(c)) found.Add(c);
+            foreach (Transform child in g.transform.children) Walk(child.gameObject, type, found);
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public byte[] bytes;
+        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+    }
+}
