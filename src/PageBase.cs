@@ -1,32 +1,60 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the pages.
+/// Base of the pages: Awake, Start and Update run PageAwake, PageStart and PageUpate.
 /// </summary>
 public class PageBase : BaseObject
 {
+	void Awake()
+	{
+		PageAwake();
+	}
+
+	void Start()
+	{
+		PageStart();
+	}
+
+	void Update()
+	{
+		PageUpate();
+	}
+
 	public virtual void PageAwake()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void PageStart()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void PageUpate()
 	{
-		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Closes the page: it shrinks away over time, is given back, and then the callback runs.
+	/// </summary>
 	public void endAni(GameObject page, PageCallBack callback, float time)
 	{
-		throw new System.NotImplementedException();
+		var tween = DoTweenUtil.DOScale(page, 0, time);
+		tween.onComplete += () =>
+		{
+			page.transform.localScale = Vector3.one;
+			DestroyEx();
+			if (callback != null)
+			{
+				callback();
+			}
+		};
 	}
 
 	public void setdepbase(int dep)
 	{
-		throw new System.NotImplementedException();
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null)
+		{
+			panel.depth = dep;
+		}
 	}
 }

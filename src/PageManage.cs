@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens pages and messages.
+/// Opens pages and messages over the scene's one object.
 /// </summary>
 public class PageManage
 {
@@ -10,8 +10,18 @@ public class PageManage
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Opens the page above every page already open.
+	/// </summary>
 	public static GameObject startPage(string prefab)
 	{
-		throw new System.NotImplementedException();
+		GameObject root = GameMain.instance.gameObject;
+		int top = PlatformTools.getPanelMaxDeath(root);
+		GameObject page = Prefabs.addObj(root, prefab);
+		if (page.GetComponent<UIPanel>() != null)
+		{
+			PlatformTools.orderPanelDeath(page, top < 0 ? 1 : top + 1);
+		}
+		return page;
 	}
 }

@@ -1,7 +1,8 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Prefab ids.
+/// Prefab ids, and the pool that hands prefab objects out and takes them back.
 /// </summary>
 public class Prefabs
 {
@@ -14,8 +15,60 @@ public class Prefabs
 	public static string SupplyTipBuff = "SupplyTipBuff";
 	public static string TaskItem = "TaskItem";
 
+	private static Dictionary<string, List<GameObject>> pool = new Dictionary<string, List<GameObject>>();
+	private static Dictionary<GameObject, string> origins = new Dictionary<GameObject, string>();
+
+	/// <summary>
+	/// Puts an object of the prefab under parent: one given back earlier when there is one, else a
+	/// new one from Resources/Prefabs. Each of its BaseObjects then runs ShowInit.
+	/// </summary>
 	public static GameObject addObj(GameObject parent, string prefab)
 	{
-		throw new System.NotImplementedException();
+		GameObject go = null;
+		List<GameObject> free;
+		if (pool.TryGetValue(prefab, out free))
+		{
+			while (go == null && free.Count > 0)
+			{
+				go = free[free.Count - 1];
+				free.RemoveAt(free.Count - 1);
+			}
+		}
+		if (go == null)
+		{
+			go = Object.Instantiate(Resources.Load<GameObject>("Prefabs/" + prefab));
+			go.name = prefab;
+			origins[go] = prefab;
+		}
+		PlatformTools.setPresent(parent, go);
+		go.SetActive(true);
+		foreach (BaseObject b in go.GetComponents<BaseObject>())
+		{
+			b.ShowInit();
+		}
+		return go;
+	}
+
+	/// <summary>
+	/// Hides an object that addObj handed out and keeps it for the next addObj of its prefab; any
+	/// other object is destroyed.
+	/// </summary>
+	public static void recycle(GameObject go)
+	{
+		string prefab;
+		if (!origins.TryGetValue(go, out prefab))
+		{
+			Object.Destroy(go);
+			return;
+		}
+		go.SetActive(false);
+		if (!pool.ContainsKey(prefab))
+		{
+			pool[prefab] = new List<GameObject>();
+		}
+		if (!pool[prefab].Contains(go))
+		{
+			pool[prefab].Add(go);
+		}
 	}
 }
