@@ -1,9 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
 /// The main part of the building base: the fields and the shared steps the other BuildBase parts use.
+/// MainMap.AddBuildFromType makes a building from the BuildBase prefab; Awake binds its children.
 /// </summary>
 public partial class BuildBase : BaseObject
 {
@@ -24,10 +26,11 @@ public partial class BuildBase : BaseObject
 	public UISpineAni spineani1;
 	public UISpineAni spineanieff;
 	public UISpineAni bossspineani;
-	public Vector3[] spineanipos0;
-	public Vector3[] spineanipos1;
-	public Vector3[] spineanipos2;
-	public Vector3[] spineanipos3;
+	// Where the shot's effect sits on each side, in MainMap.FindMapCells' order: left, right, down, up.
+	public Vector3[] spineanipos0 = { new Vector3(-50f, 0f) };
+	public Vector3[] spineanipos1 = { new Vector3(50f, 0f) };
+	public Vector3[] spineanipos2 = { new Vector3(0f, -50f) };
+	public Vector3[] spineanipos3 = { new Vector3(0f, 50f) };
 
 	public int imgdir;
 	public bool isvisible;
@@ -51,6 +54,34 @@ public partial class BuildBase : BaseObject
 	public int bossattdir;
 	public bool boss4ismove;
 
+	private UILabel labhp;
+	private GameObject targetobj;
+
+	/// <summary>
+	/// A new building is out of sight: its images show once setVisibleAni(true) runs.
+	/// </summary>
+	void Awake()
+	{
+		imgani = find<UISprite>("imgani");
+		img = find<UISprite>("imgani/img");
+		imgland = find<UISprite>("imgland");
+		labday = find<UILabel>("labday");
+		labhp = find<UILabel>("attributeobj/lab");
+		attributeobj = labhp.transform.parent.gameObject;
+		spineimg = find<UISpineAni>("spineimg");
+		spineani1 = find<UISpineAni>("spineani1");
+		spineanieff = find<UISpineAni>("spineanieff");
+		bossspineani = find<UISpineAni>("bossspineani");
+		targetobj = transform.Find("target").gameObject;
+		img.gameObject.SetActive(false);
+		imgland.gameObject.SetActive(false);
+	}
+
+	T find<T>(string path)
+	{
+		return transform.Find(path).GetComponent<T>();
+	}
+
 	public BuildType gettype()
 	{
 		return type;
@@ -58,22 +89,42 @@ public partial class BuildBase : BaseObject
 
 	public IEnumerator DelayTimeRun(PageCallBack callback, float time)
 	{
-		throw new System.NotImplementedException();
+		yield return new WaitForSeconds(time);
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public bool isDie()
 	{
-		throw new System.NotImplementedException();
+		return PirateShipdata.hp <= 0;
 	}
 
+	/// <summary>
+	/// moveToRefre waits for every Click to report back; nothing in the code says a click does more.
+	/// </summary>
 	public void Click(PageCallBack callback, bool b, int i)
 	{
-		throw new System.NotImplementedException();
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
+	/// <summary>
+	/// Moves the building from its cell to the given one, on the map and on screen.
+	/// </summary>
 	public void setMapCell(MapCell cell, PageCallBack callback, bool b = false)
 	{
-		throw new System.NotImplementedException();
+		mapcellClear();
+		mapcell = cell;
+		cell.addBuild(this);
+		transform.localPosition = cell.transform.localPosition;
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public MapCell getRandomMapCellofVortex()
@@ -81,29 +132,55 @@ public partial class BuildBase : BaseObject
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// The cells that come into view with the building: its own and its neighbours.
+	/// </summary>
 	public List<MapCell> getVisibleCells()
 	{
-		throw new System.NotImplementedException();
+		return mainMap.FindMapCells(mapcell, 1, true);
 	}
 
 	public void RemoveSelf()
 	{
-		throw new System.NotImplementedException();
+		mainMap.builds.Remove(this);
+		Clear();
+		Destroy(gameObject);
 	}
 
+	/// <summary>
+	/// imgs[0] is the land under the building, imgs[1] the building itself.
+	/// </summary>
 	public void setImg(string[] imgs)
 	{
-		throw new System.NotImplementedException();
+		imgland.spriteName = imgs[0];
+		img.spriteName = imgs[1];
+		img.refreImgSize();
 	}
 
+	/// <summary>
+	/// Directions 0 and 1 keep the image's x scale 1; directions 2 and 3 mirror it with -1.
+	/// </summary>
 	public void setimgdir(int dir, bool b = false)
 	{
-		throw new System.NotImplementedException();
+		imgdir = dir;
+		img.transform.localScale = new Vector3(dir >= 2 ? -1f : 1f, 1f, 1f);
 	}
 
+	/// <summary>
+	/// The pop of the image, as setVisibleAni plays it when there is no land image.
+	/// </summary>
 	public void startImgAni(PageCallBack callback = null)
 	{
-		throw new System.NotImplementedException();
+		imgani.transform.localScale = Vector3.zero;
+		Tweener t = DoTweenUtil.DOScale(imgani.gameObject, 1, 0.25f);
+		t.SetEase(Ease.OutElastic);
+		t.onComplete += () =>
+		{
+			if (callback != null)
+			{
+				callback();
+			}
+		};
 	}
 
 	public void startAlphaAni(bool b, float time)
@@ -113,52 +190,75 @@ public partial class BuildBase : BaseObject
 
 	public void setHPobjVisilbe(bool v)
 	{
-		throw new System.NotImplementedException();
+		attributeobj.SetActive(v);
 	}
 
 	public void refreAttribute()
 	{
-		throw new System.NotImplementedException();
+		labhp.text = PirateShipdata.hp + "/" + PirateShipdata.maxhp;
 	}
 
+	/// <summary>
+	/// The code names no sound for a building coming into or going out of view.
+	/// </summary>
 	public void playSound(bool visible)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void setSpineAni(UISpineAni ani, string name, bool loop, int track = 0)
 	{
-		throw new System.NotImplementedException();
+		ani.gameObject.SetActive(true);
+		SpineManage.setAni(ani, name, loop, track);
 	}
 
 	public void setspinefalse(UISpineAni ani)
 	{
-		throw new System.NotImplementedException();
+		ani.gameObject.SetActive(false);
 	}
 
 	public void setTargetSpine(bool v)
 	{
-		throw new System.NotImplementedException();
+		targetobj.SetActive(v);
 	}
 
 	public void setDizziness(bool v)
 	{
-		throw new System.NotImplementedException();
+		isDizziness = v;
 	}
 
+	/// <summary>
+	/// The shot flies while the gun animation that the caller set on spineani1 plays; then it lands.
+	/// </summary>
 	public void AttackAni(int angle, PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(DelayTimeRun(callback, Spine.Animation.DefaultDuration));
 	}
 
+	/// <summary>
+	/// The hit takes one animation's time; the code names no animation for it.
+	/// </summary>
 	public void BeAttackAni(int attack, PageCallBack callback, bool isshipatt, bool isgunzero)
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(DelayTimeRun(callback, Spine.Animation.DefaultDuration));
 	}
 
+	/// <summary>
+	/// A dead barracks stays and shows its ruined image; any other building leaves the map.
+	/// </summary>
 	public void dielogic(PageCallBack callback, bool isgunzero = false, bool isselfzhaohuo = false)
 	{
-		throw new System.NotImplementedException();
+		if (type == BuildType.BuildBarracks)
+		{
+			refreImg();
+		}
+		else
+		{
+			RemoveSelf();
+		}
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public void startAniGuiHuo(PageCallBack callback)
@@ -166,9 +266,12 @@ public partial class BuildBase : BaseObject
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// The volcano's clock shows the idle days left.
+	/// </summary>
 	public void clockAniVolcano()
 	{
-		throw new System.NotImplementedException();
+		labday.text = (VolcanoIdleDay - VolcanoDay).ToString();
 	}
 
 	public void BossBeattack(int attack, PageCallBack callback, bool isshipatt, bool isgunzero = false)

@@ -1,47 +1,69 @@
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>
-/// A rising number or icon over a building or the ship.
+/// A number, with a material's icon or none, that rises over a building or the ship and goes.
 /// </summary>
-public class HpEffect : MonoBehaviour
+public class HpEffect : BaseObject
 {
+	private UILabel lab;
+	private UISprite img;
+
+	void Awake()
+	{
+		lab = transform.Find("lab").GetComponent<UILabel>();
+		img = transform.Find("img").GetComponent<UISprite>();
+	}
+
+	public override void ShowInit()
+	{
+		base.ShowInit();
+		img.spriteName = string.Empty;
+	}
+
 	public void setFoodImg(int num)
 	{
-		throw new System.NotImplementedException();
+		img.spriteName = "food";
 	}
 
 	public void setGunImg(int num)
 	{
-		throw new System.NotImplementedException();
+		img.spriteName = "gunpowder";
 	}
 
 	public void setLab(int num, int dep, string color)
 	{
-		throw new System.NotImplementedException();
+		setLabstr(num.ToString(), dep, color);
 	}
 
 	public void setLabstr(string str, int dep, string color)
 	{
-		throw new System.NotImplementedException();
+		lab.setText(str, color);
+		lab.depth = dep;
 	}
 
 	public void setTimerImg(int num)
 	{
-		throw new System.NotImplementedException();
+		img.spriteName = "timber";
 	}
 
 	public void setWaterImg(int num)
 	{
-		throw new System.NotImplementedException();
+		img.spriteName = "water";
 	}
 
+	/// <summary>
+	/// From offy above pos, after the delay, it rises 100 over a second, then goes back to the pool.
+	/// </summary>
 	public void startAni(Vector3 pos, float delay, int offy = 0)
 	{
-		throw new System.NotImplementedException();
+		transform.localPosition = pos + new Vector3(0f, offy);
+		Tweener t = DoTweenUtil.DOLocalMoveY(gameObject, pos.y + offy + 100f, 1f).SetDelay(delay);
+		t.onComplete += DestroyEx;
 	}
 
 	public void startBossAni(Vector3 pos, float delay)
 	{
-		throw new System.NotImplementedException();
+		startAni(pos, delay);
 	}
 }

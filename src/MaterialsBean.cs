@@ -1,19 +1,20 @@
 /// <summary>
-/// The materials held by a building.
+/// The materials held by a building, and the goods it may hold.
 /// </summary>
 public class MaterialsBean : SerializableBean
 {
 	public int water;
 	public int meat;
 	public int timber;
+	public int goods;
 
 	public bool isNull()
 	{
-		throw new System.NotImplementedException();
+		return water <= 0 && meat <= 0 && timber <= 0 && goods <= 0;
 	}
 
 	public bool isExistGoods()
 	{
-		throw new System.NotImplementedException();
+		return goods > 0;
 	}
 }

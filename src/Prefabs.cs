@@ -9,6 +9,7 @@ public class Prefabs
 	public static string BuildInfo = "BuildInfo";
 	public static string HpEffect = "HpEffect";
 	public static string Imgprefabs = "Imgprefabs";
+	public static string PageNewBuildItem = "PageNewBuildItem";
 	public static string PageNewName = "PageNewName";
 	public static string PageTitle = "PageTitle";
 	public static string PageUserInfo = "PageUserInfo";

@@ -1,59 +1,77 @@
 /// <summary>
-/// A ship's data: hull points and cargo (the player's ship or a pirate's).
+/// A ship's data: hull points, attack and cargo (the player's ship or a pirate's). The player's ship
+/// also keeps its crew's vigour, its hero's and captain's bonuses, and the level and hp of the
+/// player's buildings.
 /// </summary>
 public class ShipData : SerializableBean
 {
 	public int shipid;
 	public int hp;
 	public int maxhp;
+	public int attack;
+	public int vigour;
+	// The cargo by Materials id (hp is kept in hp).
+	public int[] nums = new int[7];
+	public int heroattup;
+	public int heroaddmaxhp;
+	public float captainrepairlv;
+	public int buildlv = 1;
+	public int buildhp;
 
 	public void addMaxHp(int v)
 	{
-		throw new System.NotImplementedException();
+		maxhp += v;
 	}
 
 	public void addNum(Materials m, int num, bool b)
 	{
-		throw new System.NotImplementedException();
+		if (m == Materials.hp)
+		{
+			hp += num;
+		}
+		else
+		{
+			nums[m.GetHashCode()] += num;
+		}
 	}
 
 	public void buildsubhp(int v)
 	{
-		throw new System.NotImplementedException();
+		buildhp -= v;
 	}
 
 	public int getBaseAttack()
 	{
-		throw new System.NotImplementedException();
+		return attack;
 	}
 
 	public float getCaptaionRepairLv()
 	{
-		throw new System.NotImplementedException();
+		return captainrepairlv;
 	}
 
 	public int getHeroAddMaxHp()
 	{
-		throw new System.NotImplementedException();
+		return heroaddmaxhp;
 	}
 
 	public int getHeroAttup()
 	{
-		throw new System.NotImplementedException();
+		return heroattup;
 	}
 
 	public int getshipmaxhp()
 	{
-		throw new System.NotImplementedException();
+		return maxhp;
 	}
 
 	public bool isCaptainRepair()
 	{
-		throw new System.NotImplementedException();
+		return captainrepairlv > 0f;
 	}
 
 	public void removeAndEvent(Materials m, int num)
 	{
-		throw new System.NotImplementedException();
+		addNum(m, -num, true);
 	}
 }
