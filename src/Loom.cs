@@ -1,12 +1,13 @@
 using System;
 
 /// <summary>
-/// Runs an action on the main thread.
+/// Runs an action on the main thread. HttpUtil calls it from its coroutines, which already run
+/// there, so the action runs at once.
 /// </summary>
 public class Loom
 {
 	public static void RunFunction(Action a)
 	{
-		throw new System.NotImplementedException();
+		a ();
 	}
 }

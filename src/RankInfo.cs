@@ -7,4 +7,7 @@ public class RankInfo
 	public RankInfo ()
 	{
 	}
+
+	/// <summary>The player's place, 1 for the best score.</summary>
+	public int rank {get;set;}
 }

@@ -1,0 +1,146 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LitJson;
+using ServerStandIn;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// HttpUtil's calls through the WWW stand-in and http_proxy to the server stand-in, started here on
+/// a free loopback port, with a GameMain running the coroutines.
+/// </summary>
+public class HttpTests : IDisposable
+{
+	const string Api = "http://rc.game-server.example/RogueCaptainServer/";
+	readonly string dir;
+
+	public HttpTests()
+	{
+		dir = World.Fresh();
+		int port = FreePort();
+		GameServer.Start(port);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		GameMain.instance = new GameObject("GameMain").AddComponent<GameMain>();
+		HttpUtil.Instance.setGameMain(GameMain.instance);
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+		Environment.SetEnvironmentVariable("http_proxy", null);
+	}
+
+	static int FreePort()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	/// <summary>Runs frames in real time until done (the HTTP round trip takes real time).</summary>
+	static void Until(Func<bool> done)
+	{
+		Stopwatch w = Stopwatch.StartNew();
+		while (!done() && w.ElapsedMilliseconds < 5000)
+		{
+			Engine.Frame(0.02f);
+			Thread.Sleep(1);
+		}
+		Assert.True(done());
+	}
+
+	static (HttpError code, string text) Call(Action<HttpCallBack> call)
+	{
+		HttpError? code = null;
+		string text = null;
+		call((c, s) => { code = c; text = s; });
+		Until(() => code != null);
+		return (code.Value, text);
+	}
+
+	static object Obj(Action<PageCallBackobj> call)
+	{
+		bool done = false;
+		object got = null;
+		call(o => { got = o; done = true; });
+		Until(() => done);
+		return got;
+	}
+
+	static User UserOf(string imei)
+	{
+		return JsonMapper.ToObject<httpMessage>(Call(cb => HttpUtil.Instance.GetUserFormImei(imei, cb)).text).user;
+	}
+
+	[Fact]
+	public void VersionTimeAndCountryComeFromTheServer()
+	{
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.getVersionInfo(cb)).code);
+		Assert.Equal(GameServer.min_version, LocalDataPrefs.getversioninfo().min_version);
+
+		var time = Call(cb => HttpUtil.Instance.getTime(cb));
+		Assert.InRange(long.Parse(time.text) - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -5000, 0);
+
+		string country = null;
+		HttpUtil.Instance.getCountryName(s => country = s);
+		Until(() => country != null);
+		Assert.Equal("CN", country);
+		Assert.StartsWith("CN|Beijing", LocalDataPrefs.countryinfo.address);
+	}
+
+	[Fact]
+	public void FlagIsSavedAndNotFetchedAgain()
+	{
+		var got = Call(cb => HttpUtil.Instance.downFileCountryImg("CN", cb));
+		Assert.Equal((HttpError.success, dir + "/archive/country/cn.gif"), got);
+		Assert.Equal("GIF89a", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(got.text), 0, 6));
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + FreePort());
+		Assert.Equal(got, Call(cb => HttpUtil.Instance.downFileCountryImg("cn", cb)));
+		Assert.Equal(HttpError.fail, Call(cb => HttpUtil.Instance.downFileCountryImg("US", cb)).code);
+	}
+
+	[Fact]
+	public void UploadStoresThePlayerAndBanAndUnbanMarkIt()
+	{
+		LocalDataPrefs.Country = "CN";
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.SubmissionScore("Ann", 40, false, cb)).code);
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.GetUser(cb, false)).code);
+		Assert.Equal("Ann", LocalDataPrefs.getName());
+		Assert.Equal(40, LocalDataPrefs.getUser().score);
+		Assert.Equal("CN", LocalDataPrefs.getUser().country);
+
+		string me = LocalDataPrefs.getUserId();
+		Assert.Equal(HttpError.NoError, Call(cb => HttpUtil.Instance.SubmissionScoretest(me, "CN", "xxx", 0, 1, cb)).code);
+		Assert.Contains("\"status\":\"ban\"", Call(cb => HttpUtil.Instance.GetUserFormImei(me, cb)).text);
+		Assert.Equal("xxx", UserOf(me).name);
+		Call(cb => HttpUtil.Instance.SubmissionScoretest(me, "CN", "Ann", 0, 0, cb));
+		Assert.Contains("\"status\":\"success\"", Call(cb => HttpUtil.Instance.GetUserFormImei(me, cb)).text);
+		Assert.Equal("Ann", UserOf(me).name);
+		LocalDataPrefs.Country = string.Empty;
+	}
+
+	[Fact]
+	public void MessagesAreKeptPerLevelAndLevel100AddsThePort()
+	{
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.sendMessage(100, 3, "ahoy", cb)).code);
+		Assert.Equal("ahoy", ((httpMessage)Obj(cb => HttpUtil.Instance.getMessage(103, 7, cb))).user.message);
+		Assert.Equal("ahoy", ((httpMessage)Obj(cb => HttpUtil.Instance.getMessage(100, 3, cb))).user.getmessage());
+		Assert.Null(Obj(cb => HttpUtil.Instance.getMessage(100, 4, cb)));
+	}
+
+	[Fact]
+	public void FailuresReachTheCallback()
+	{
+		Assert.Equal((HttpError.fail, string.Empty), Call(cb => HttpUtil.Instance.Get(Api + "Time", cb)));
+		Assert.Equal(HttpError.fail, Call(cb => HttpUtil.Instance.GetUserFormImei("nobody", cb)).code);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + FreePort());
+		Assert.Equal(HttpError.error, Call(cb => HttpUtil.Instance.SubmissionScore("Ann", 1, false, cb)).code);
+		Assert.Equal((HttpError.error, "0"), Call(cb => HttpUtil.Instance.getTime(cb)));
+	}
+}
