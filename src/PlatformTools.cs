@@ -80,7 +80,7 @@ public class PlatformTools
 
             if (selectPosX - scrollViewGrid.cellWidth / 2 < -viewPosX) //左出头
             {
-                float girdcenterLeft = (scrollViewGrid.transform.localPosition.x - index * scrollViewGrid.cellWidth);
+                float girdcenterLeft = (scrollViewGrid.transform.localPosition.x + index * scrollViewGrid.cellWidth);
                 float finalPos = scrollViewPosX - (girdcenterLeft - (-(scrollViewPanel.GetViewSize().x - scrollViewGrid.cellWidth / 2 - viewPosX)));
                 if (scollViewSpringPanel == null)
                 {
@@ -91,7 +91,7 @@ public class PlatformTools
             }
             else if (selectPosX + scrollViewGrid.cellWidth / 2 > viewPosX)//右出头
             {
-                float girdcenterRight = (scrollViewGrid.transform.localPosition.x - index * scrollViewGrid.cellWidth);
+                float girdcenterRight = (scrollViewGrid.transform.localPosition.x + index * scrollViewGrid.cellWidth);
                 float finalPos = scrollViewPosX - (girdcenterRight - (viewPosX - scrollViewGrid.cellWidth / 2));
                 if (scollViewSpringPanel == null)
                 {
