@@ -6,7 +6,8 @@ using Xunit;
 
 public class AnalyticsTests
 {
-	static List<string> Logged(Action calls)
+	/// <summary>The lines the calls write to the log.</summary>
+	internal static List<string> Logged(Action calls)
 	{
 		List<string> log = new List<string>();
 		Action<string> stderr = Debug.logHandler;

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -39,13 +38,8 @@ public class MusicTests
 		music.setVolume(0.25f);
 		Assert.Equal(0.25f, music.getVolume());
 		music.setMixerValue("Volume", -80f);
-		List<string> log = new List<string>();
-		System.Action<string> stderr = Debug.logHandler;
-		Debug.logHandler = log.Add;
-		music.Stop();
-		Debug.logHandler = stderr;
+		Assert.Equal(new[] { "Stop background music" }, AnalyticsTests.Logged(music.Stop));
 		Assert.False(source.isPlaying);
-		Assert.Equal(new[] { "Stop background music" }, log);
 
 		// Only pooled clips are unloaded by clear.
 		music.clear();
