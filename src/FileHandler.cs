@@ -1,3 +1,5 @@
+using System.IO;
+
 /// <summary>
 /// One file on disk.
 /// </summary>
@@ -12,12 +14,12 @@ public class FileHandler
 
 	public bool exist()
 	{
-		throw new System.NotImplementedException();
+		return File.Exists(path);
 	}
 
 	public void create()
 	{
-		throw new System.NotImplementedException();
+		File.Create(path).Close();
 	}
 
 	public byte[] getData()
@@ -27,6 +29,6 @@ public class FileHandler
 
 	public void write(byte[] b)
 	{
-		throw new System.NotImplementedException();
+		File.WriteAllBytes(path, b);
 	}
 }

@@ -5,9 +5,11 @@ using System.IO;
 /// </summary>
 public class JavaReader
 {
+	private BinaryReader reader;
+
 	public void setBinaryReader(BinaryReader r)
 	{
-		throw new System.NotImplementedException();
+		reader = r;
 	}
 
 	public void setBinaryWriter(BinaryWriter w)
@@ -17,7 +19,7 @@ public class JavaReader
 
 	public int available()
 	{
-		throw new System.NotImplementedException();
+		return (int)(reader.BaseStream.Length - reader.BaseStream.Position);
 	}
 
 	public int readByte()

@@ -15,7 +15,7 @@ public class Tool
 
 	public static long currentTimeMillis()
 	{
-		throw new System.NotImplementedException();
+		return System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 	}
 
 	public static long currentTimeMillsHttp()

@@ -154,26 +154,58 @@ public class PlatformTests
 	}
 
 	[Fact]
-	public void StreamingAssetsAreReadFromTheirFolderAndMissingOnesGiveNull()
+	public void StreamingAssetsAndResourcesAreReadCopiedOnceAndMissingOnesGiveNull()
 	{
-		World.Fresh();
+		string dir = World.Fresh();
 		Assert.Equal(Application.dataPath + "/StreamingAssets/def/Build.bin", PlatformTools.getStreamingAssets("/def/Build.bin"));
 		string file = Path.Combine(Application.streamingAssetsPath, "platformtest.bin");
+		string resource = Path.Combine(Application.dataPath, "Resources", "platformtest.bytes");
+		string copy = Path.Combine(dir, "copy.bin"), kept = Path.Combine(dir, "kept.bin");
+		byte[] data = { 0, 0, 0, 42 };
 		try
 		{
-			File.WriteAllBytes(file, new byte[] { 0, 0, 0, 42 });
-			Assert.Equal(new byte[] { 0, 0, 0, 42 }, PlatformTools.getStreamingAssetsBytes("platformtest.bin"));
+			File.WriteAllBytes(file, data);
+			File.WriteAllBytes(resource, new byte[] { 1, 2 });
+			Assert.Equal(data, PlatformTools.getStreamingAssetsBytes("platformtest.bin"));
+			Assert.Equal(4, PlatformTools.getStreamingAssetsData("/platformtest.bin").available());
+			Assert.Equal(2, PlatformTools.getDataInputStream("platformtest").available());
+			File.WriteAllBytes(kept, new byte[] { 9 });
+			PlatformTools.StreamingAssetsCopyTo("platformtest.bin", copy);
+			PlatformTools.StreamingAssetsCopyTo("platformtest.bin", kept);
 		}
 		finally
 		{
 			File.Delete(file);
+			File.Delete(resource);
 		}
+		Assert.Equal(data, File.ReadAllBytes(copy));
+		Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(kept));
 		string missing = Application.streamingAssetsPath + "/missing.bin";
 		Assert.Equal(new[] { "未读取到文件=" + missing, "未读取到文件=" + missing }, AnalyticsTests.Logged(() =>
 		{
 			Assert.Null(PlatformTools.getStreamingAssetsBytes("missing.bin"));
 			Assert.Null(PlatformTools.getStreamingAssetsData("/missing.bin"));
 		}));
+	}
+
+	[Fact]
+	public void CutScreenCaptureWritesAPngOfTheSizeAndHandsOverTheTexture()
+	{
+		World.Fresh();
+		object shot = null;
+		MonoBehaviour host = new GameObject("host").AddComponent<BaseObject>();
+		List<string> log = AnalyticsTests.Logged(() =>
+		{
+			host.StartCoroutine(PlatformTools.CutScreenCapture(0, 0, 6, 4, obj => shot = obj, null));
+			Engine.Frame(0.1f);
+		});
+		string png = log[0].Substring("imgPath====".Length);
+		byte[] bytes = File.ReadAllBytes(png);
+		File.Delete(png);
+		Assert.StartsWith(Application.dataPath + "/screencapture", png);
+		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, bytes[0..4]);
+		Assert.Equal(new byte[] { 0, 0, 0, 6, 0, 0, 0, 4 }, bytes[16..24]);
+		Assert.Equal((6, 4), (((Texture2D)shot).width, ((Texture2D)shot).height));
 	}
 
 	[Fact]
