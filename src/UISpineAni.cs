@@ -7,7 +7,7 @@ using Spine.Unity;
 public class UISpineAni : MonoBehaviour
 {
 	public spinetype type;
-	public int dep;
+	private int dep;
 	private SkeletonAnimation mAnimation;
 
 	/// <summary>
