@@ -1,5 +1,5 @@
 /// <summary>
-/// A tamper-resistant int.
+/// A tamper-resistant int. The value is held plainly.
 /// </summary>
 public class AntiCrackNum
 {
@@ -21,16 +21,16 @@ public class AntiCrackNum
 
 	public void setValue(int v)
 	{
-		throw new System.NotImplementedException();
+		value = v;
 	}
 
 	public void addValue(int v)
 	{
-		throw new System.NotImplementedException();
+		value += v;
 	}
 
 	public void subValue(int v)
 	{
-		throw new System.NotImplementedException();
+		value -= v;
 	}
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// A tamper-resistant float.
+/// A tamper-resistant float. The value is held plainly.
 /// </summary>
 public class AntiCrackNumF
 {
@@ -19,18 +19,21 @@ public class AntiCrackNumF
 		return value;
 	}
 
+	/// <summary>
+	/// The value with its fraction cut off.
+	/// </summary>
 	public int getIntValue()
 	{
-		throw new System.NotImplementedException();
+		return (int)value;
 	}
 
 	public void addValue(float v)
 	{
-		throw new System.NotImplementedException();
+		value += v;
 	}
 
 	public void subValue(float v)
 	{
-		throw new System.NotImplementedException();
+		value -= v;
 	}
 }

@@ -4,7 +4,7 @@
 public class CaptainBean : SerializableBean
 {
 	public int capid;
-	public AntiCrackNum lv;
+	public AntiCrackNum lv = new AntiCrackNum();
 	public bool isbuy;
 
 	public CaptainBean()
@@ -20,16 +20,22 @@ public class CaptainBean : SerializableBean
 
 	public void buy()
 	{
-		throw new System.NotImplementedException();
+		isbuy = true;
 	}
 
+	/// <summary>
+	/// One level up, stopping at the captain's lvmax.
+	/// </summary>
 	public void lvup()
 	{
-		throw new System.NotImplementedException();
+		if (lv.getValue() < LevelData.getCaptain(capid).lvmax)
+		{
+			lv.addValue(1);
+		}
 	}
 
 	public int getCaptainType()
 	{
-		throw new System.NotImplementedException();
+		return LevelData.getCaptain(capid).type;
 	}
 }

@@ -7,8 +7,11 @@ public class Date
 {
 	public DateTime dataTime;
 
+	/// <summary>
+	/// ms is Unix time in milliseconds; dataTime is that moment in local time.
+	/// </summary>
 	public Date(long ms)
 	{
-		throw new System.NotImplementedException();
+		dataTime = DateTimeOffset.FromUnixTimeMilliseconds(ms).LocalDateTime;
 	}
 }

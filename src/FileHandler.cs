@@ -1,3 +1,5 @@
+using System.IO;
+
 /// <summary>
 /// One file on disk.
 /// </summary>
@@ -12,21 +14,25 @@ public class FileHandler
 
 	public bool exist()
 	{
-		throw new System.NotImplementedException();
+		return File.Exists(path);
 	}
 
+	/// <summary>
+	/// Makes the folder and an empty file.
+	/// </summary>
 	public void create()
 	{
-		throw new System.NotImplementedException();
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.Create(path).Dispose();
 	}
 
 	public byte[] getData()
 	{
-		throw new System.NotImplementedException();
+		return File.ReadAllBytes(path);
 	}
 
 	public void write(byte[] b)
 	{
-		throw new System.NotImplementedException();
+		File.WriteAllBytes(path, b);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -7,13 +8,33 @@ public class GameMain : MonoBehaviour
 {
 	public static GameMain instance;
 
-	public void printlog(string str)
+	void Awake()
 	{
-		throw new System.NotImplementedException();
+		instance = this;
 	}
 
+	/// <summary>
+	/// Logs in debug builds only.
+	/// </summary>
+	public void printlog(string str)
+	{
+		if (Statics.isDebug)
+		{
+			Debug.Log(str);
+		}
+	}
+
+	/// <summary>
+	/// Runs the callback on the next frame.
+	/// </summary>
 	public void StartCoroutinenext(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(next(callback));
+	}
+
+	IEnumerator next(PageCallBack callback)
+	{
+		yield return null;
+		callback();
 	}
 }

@@ -5,13 +5,16 @@ public class GamePro : SerializableBean
 {
 	public string uuid;
 
+	/// <summary>
+	/// Binds to this device.
+	/// </summary>
 	public void init()
 	{
-		throw new System.NotImplementedException();
+		uuid = LocalDataPrefs.UUID;
 	}
 
 	public void Save()
 	{
-		throw new System.NotImplementedException();
+		LocalDataPrefs.SaveGameData(this, "GamePro1");
 	}
 }

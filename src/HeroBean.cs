@@ -17,8 +17,11 @@ public class HeroBean : SerializableBean
 		this.heroid = heroid;
 	}
 
+	/// <summary>
+	/// The hero's row of the hero table, or null.
+	/// </summary>
 	public HeroDefBean getHeroBean()
 	{
-		throw new System.NotImplementedException();
+		return HeroDef.datas.Find(h => h.id == heroid);
 	}
 }

@@ -3,4 +3,5 @@
 /// </summary>
 public class SignInDefBean
 {
+	public int id;
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -22,13 +23,27 @@ public class Statics
 		get { return Application.persistentDataPath + "/"; }
 	}
 
+	/// <summary>
+	/// The stored language: 0 Chinese, 1 English; never stored (-1), Chinese when the system's
+	/// UI language is, else English.
+	/// </summary>
+	private static int lan()
+	{
+		int lan = LocalDataPrefs.getLan();
+		if (lan == -1)
+		{
+			return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "zh" ? 0 : 1;
+		}
+		return lan;
+	}
+
 	public static bool isCN()
 	{
-		throw new System.NotImplementedException();
+		return lan() == 0;
 	}
 
 	public static bool isEN()
 	{
-		throw new System.NotImplementedException();
+		return lan() == 1;
 	}
 }

@@ -7,9 +7,14 @@ public class TaskInfoDefBean
 	public AntiCrackNum targetvalue;
 	public AntiCrackNum money;
 	public AntiCrackNum energy;
+	public string content;
+	public string contenten;
 
+	/// <summary>
+	/// Gives an empty string when the language is neither Chinese nor English.
+	/// </summary>
 	public string getcontent()
 	{
-		throw new System.NotImplementedException();
+		return Statics.isCN() ? content : Statics.isEN() ? contenten : string.Empty;
 	}
 }

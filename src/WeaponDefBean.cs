@@ -4,6 +4,10 @@
 public class WeaponDefBean
 {
 	public int id;
+	public string name;
+	public string img;
+	public int type;
+	public int att;
 	public int gun;
 	public float gunadd;
 	public float attadd;
