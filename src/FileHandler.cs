@@ -17,14 +17,18 @@ public class FileHandler
 		return File.Exists(path);
 	}
 
+	/// <summary>
+	/// Makes the folder and an empty file.
+	/// </summary>
 	public void create()
 	{
-		File.Create(path).Close();
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.Create(path).Dispose();
 	}
 
 	public byte[] getData()
 	{
-		throw new System.NotImplementedException();
+		return File.ReadAllBytes(path);
 	}
 
 	public void write(byte[] b)
