@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -16,16 +18,13 @@ using Xunit;
 public class HttpTests : IDisposable
 {
 	const string Api = "http://rc.game-server.example/RogueCaptainServer/";
-	readonly string dir;
 
 	public HttpTests()
 	{
-		dir = World.Fresh();
+		Sea.NewGame();
 		int port = FreePort();
 		GameServer.Start(port);
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		GameMain.instance = new GameObject("GameMain").AddComponent<GameMain>();
-		HttpUtil.Instance.setGameMain(GameMain.instance);
 	}
 
 	public void Dispose()
@@ -86,6 +85,8 @@ public class HttpTests : IDisposable
 
 		var time = Call(cb => HttpUtil.Instance.getTime(cb));
 		Assert.InRange(long.Parse(time.text) - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), -5000, 0);
+		LocalDataPrefs.settimebean(new TimeBean(time.text));
+		Assert.InRange(Tool.currentTimeMillsHttp() - long.Parse(time.text), 0, 1000);
 
 		string country = null;
 		HttpUtil.Instance.getCountryName(s => country = s);
@@ -98,7 +99,7 @@ public class HttpTests : IDisposable
 	public void FlagIsSavedAndNotFetchedAgain()
 	{
 		var got = Call(cb => HttpUtil.Instance.downFileCountryImg("CN", cb));
-		Assert.Equal((HttpError.success, dir + "/archive/country/cn.gif"), got);
+		Assert.Equal((HttpError.success, Application.persistentDataPath + "/archive/country/cn.gif"), got);
 		Assert.Equal("GIF89a", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(got.text), 0, 6));
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + FreePort());
 		Assert.Equal(got, Call(cb => HttpUtil.Instance.downFileCountryImg("cn", cb)));
@@ -142,5 +143,88 @@ public class HttpTests : IDisposable
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + FreePort());
 		Assert.Equal(HttpError.error, Call(cb => HttpUtil.Instance.SubmissionScore("Ann", 1, false, cb)).code);
 		Assert.Equal((HttpError.error, "0"), Call(cb => HttpUtil.Instance.getTime(cb)));
+	}
+
+	static void Upload(string imei, string country, int score, string info = "")
+	{
+		Dictionary<string, string> post = new Dictionary<string, string> { { "imei", imei }, { "name", imei }, { "country", country }, { "score", score.ToString() }, { "platform", "0" }, { "info", info } };
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.Post(Api + "UploadScore", post, cb)).code);
+	}
+
+	static string Names(object answer)
+	{
+		return string.Join(" ", ((ScoreMessage)answer).data.Select(b => b.name));
+	}
+
+	[Fact]
+	public void RankListsAreSortedPagedLocalAndLeaveTheBannedOut()
+	{
+		LocalDataPrefs.Country = "CN";
+		Upload("a", "CN", 30);
+		Upload("b", "US", 20);
+		Upload("c", "CN", 10);
+		Call(cb => HttpUtil.Instance.SubmissionScore("me", 15, false, cb));
+		Assert.Equal("a b", Names(Obj(cb => HttpUtil.Instance.GetRankData(0, 0, 2, cb))));
+		Assert.Equal("me c", Names(Obj(cb => HttpUtil.Instance.GetRankData(0, 2, 2, cb))));
+		Assert.Equal("a me c", Names(Obj(cb => HttpUtil.Instance.GetRankData(1, 0, 9, cb))));
+		Assert.Equal("", Names(Obj(cb => HttpUtil.Instance.GetRankDataTest(0, 0, 9, "c", 4, cb))));
+		LocalDataPrefs.gameData.levelArchives.sumnum = 25;
+		Assert.Equal(2, ((RankInfo)Obj(cb => HttpUtil.Instance.GetMyRankData(0, cb))).rank);
+		Call(cb => HttpUtil.Instance.SubmissionScoretest("a", "CN", "xxx", 0, 1, cb));
+		Assert.Equal("b me", Names(Obj(cb => HttpUtil.Instance.GetRankDataTest(0, 0, 2, "c", 0, cb))));
+		Assert.Equal(1, ((RankInfo)Obj(cb => HttpUtil.Instance.GetMyRankData(1, cb))).rank);
+		LocalDataPrefs.Country = string.Empty;
+	}
+
+	[Fact]
+	public void GetUserLoadsTheCloudSaveOnlyWhileTheSaveIsUnread()
+	{
+		GameData g = LocalDataPrefs.gameData;
+		g.Gold = new AntiCrackNum(777);
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.SubmissionScore("me", 1, true, cb)).code);
+		g.Gold = new AntiCrackNum(5);
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.GetUser(cb, true)).code);
+		Assert.Equal((777, true, true), (g.getGold(), g.isread, PlayerPrefs.GetInt("strGuide") == 1));
+		g.Gold = new AntiCrackNum(5);
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.Equal(5, Sea.Restart().getGold());
+	}
+
+	/// <summary>The save the game uploads after a flag has changed it no longer holds the flag.</summary>
+	static void Consumed(string word)
+	{
+		Until(() => !UserOf(LocalDataPrefs.getUserId()).info.Contains(word));
+	}
+
+	[Fact]
+	public void GetUserFlagsChangeTheSave()
+	{
+		GameData g = LocalDataPrefs.gameData;
+		g.Gold = new AntiCrackNum(777);
+		string cloud = g.getUserDataBytes();
+		g.Gold = new AntiCrackNum(5);
+		g.isread = true;
+		Upload(LocalDataPrefs.getUserId(), "CN", 1, "Reset$$" + cloud);
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.Equal(777, g.getGold());
+		Upload(LocalDataPrefs.getUserId(), "CN", 1, "Recovery$$" + cloud);
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.Equal(5, g.getGold());
+		Consumed("Recovery");
+
+		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.updateGameData(cb, true)).code);
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.True(g.isvip);
+		Consumed("isVip");
+		g.userbean.listcaptain.Add(new CaptainBean(5));
+		Call(cb => HttpUtil.Instance.updateGameData(cb, false, true));
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.True(g.userbean.listcaptain[1].isbuy);
+		Consumed("isCaptaion");
+
+		Upload(LocalDataPrefs.getUserId(), "CN", 1, "Clear");
+		Call(cb => HttpUtil.Instance.GetUser(cb, true));
+		Assert.NotSame(g, LocalDataPrefs.gameData);
+		Assert.Equal(100, LocalDataPrefs.gameData.getGold());
 	}
 }
