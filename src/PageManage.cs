@@ -5,9 +5,25 @@ using UnityEngine;
 /// </summary>
 public class PageManage
 {
+	/// <summary>
+	/// Asks msg over every page: OK closes the message and runs ok; close only closes it.
+	/// </summary>
 	public static void showMessage(string msg, PageCallBack ok)
 	{
-		throw new System.NotImplementedException();
+		GameObject page = startPage(Prefabs.PageMessage);
+		page.transform.Find("page/labmsg").GetComponent<UILabel>().text = msg;
+		UIEventListener.Get(page.transform.Find("page/btnok").gameObject).onClick = (p) =>
+		{
+			Prefabs.recycle(page);
+			if (ok != null)
+			{
+				ok();
+			}
+		};
+		UIEventListener.Get(page.transform.Find("page/btnclose").gameObject).onClick = (p) =>
+		{
+			Prefabs.recycle(page);
+		};
 	}
 
 	/// <summary>

@@ -7,9 +7,12 @@ using UnityEngine;
 public class Prefabs
 {
 	public static string BuildInfo = "BuildInfo";
+	public static string GameTip = "GameTip";
 	public static string HpEffect = "HpEffect";
 	public static string Imgprefabs = "Imgprefabs";
+	public static string PageMessage = "PageMessage";
 	public static string PageNewName = "PageNewName";
+	public static string PageTaskLists = "PageTaskLists";
 	public static string PageTitle = "PageTitle";
 	public static string PageUserInfo = "PageUserInfo";
 	public static string SupplyTipBuff = "SupplyTipBuff";

@@ -1,20 +1,43 @@
+using UnityEngine;
+
 /// <summary>
-/// Sound effects.
+/// Sound effects, played on the scene's one object when sound is on.
 /// </summary>
 public class SoundPlayer
 {
+	static SoundPlayer instance;
+	AudioSource source;
+
 	public static SoundPlayer getInstance()
 	{
-		throw new System.NotImplementedException();
+		if (instance == null)
+		{
+			instance = new SoundPlayer();
+		}
+		return instance;
 	}
 
 	public void playmoney_1()
 	{
-		throw new System.NotImplementedException();
+		play("money_1");
 	}
 
 	public void playrockfall()
 	{
-		throw new System.NotImplementedException();
+		play("rockfall");
+	}
+
+	void play(string name)
+	{
+		if (!LocalDataPrefs.isSound)
+		{
+			return;
+		}
+		if (source == null)
+		{
+			source = GameMain.instance.gameObject.AddComponent<AudioSource>();
+		}
+		source.clip = Resources.Load<AudioClip>("Sounds/" + name);
+		source.Play();
 	}
 }
