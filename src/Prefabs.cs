@@ -22,8 +22,8 @@ public class Prefabs
 	private static Dictionary<GameObject, string> origins = new Dictionary<GameObject, string>();
 
 	/// <summary>
-	/// Puts an object of the prefab under parent: one given back earlier when there is one, else a
-	/// new one from Resources/Prefabs. Each of its BaseObjects then runs ShowInit.
+	/// Puts an object of the prefab last under parent: one given back earlier when there is one, else
+	/// a new one from Resources/Prefabs. Each of its BaseObjects then runs ShowInit.
 	/// </summary>
 	public static GameObject addObj(GameObject parent, string prefab)
 	{
@@ -44,6 +44,8 @@ public class Prefabs
 			origins[go] = prefab;
 		}
 		PlatformTools.setPresent(parent, go);
+		// A reused object comes after its siblings, as a new one does, so grids keep the order of addObj.
+		go.transform.SetAsLastSibling();
 		go.SetActive(true);
 		foreach (BaseObject b in go.GetComponents<BaseObject>())
 		{

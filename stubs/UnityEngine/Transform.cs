@@ -28,6 +28,14 @@ namespace UnityEngine
             if (!was && go.activeInHierarchy) Engine.Activate(go);
         }
 
+        /// <summary>Moves the object to the end of its parent's children.</summary>
+        public void SetAsLastSibling()
+        {
+            if (parentT == null) return;
+            parentT.children.Remove(this);
+            parentT.children.Add(this);
+        }
+
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -33,7 +33,7 @@ public class HttpTests : IDisposable
 		Environment.SetEnvironmentVariable("http_proxy", null);
 	}
 
-	static int FreePort()
+	internal static int FreePort()
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
@@ -43,7 +43,7 @@ public class HttpTests : IDisposable
 	}
 
 	/// <summary>Runs frames in real time until done (the HTTP round trip takes real time).</summary>
-	static void Until(Func<bool> done)
+	internal static void Until(Func<bool> done)
 	{
 		Stopwatch w = Stopwatch.StartNew();
 		while (!done() && w.ElapsedMilliseconds < 5000)
@@ -54,7 +54,7 @@ public class HttpTests : IDisposable
 		Assert.True(done());
 	}
 
-	static (HttpError code, string text) Call(Action<HttpCallBack> call)
+	internal static (HttpError code, string text) Call(Action<HttpCallBack> call)
 	{
 		HttpError? code = null;
 		string text = null;
@@ -145,7 +145,7 @@ public class HttpTests : IDisposable
 		Assert.Equal((HttpError.error, "0"), Call(cb => HttpUtil.Instance.getTime(cb)));
 	}
 
-	static void Upload(string imei, string country, int score, string info = "")
+	internal static void Upload(string imei, string country, int score, string info = "")
 	{
 		Dictionary<string, string> post = new Dictionary<string, string> { { "imei", imei }, { "name", imei }, { "country", country }, { "score", score.ToString() }, { "platform", "0" }, { "info", info } };
 		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.Post(Api + "UploadScore", post, cb)).code);

@@ -171,7 +171,7 @@ public class SaveTests
 	[Fact]
 	public void BeanKeepsNullsSkipsPrivateFieldsAndStopsQuietlyAtShortData()
 	{
-		Sea.LoadTables();
+		Sea.NewGame();
 		UserBean u = new UserBean();
 		u.captainid = 7;
 		u.ShipItemId[1] = "x";

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A start of the game as far as the save needs it: the tables, and a GameMain that the save's
-/// uploads run on (they fail quietly: http_proxy names a closed local port).
+/// A start of the game: GameMain loads the tables and the save, and its first frame opens the task
+/// list; its server calls and the save's uploads fail quietly (http_proxy names a closed local port).
 /// </summary>
 static class Sea
 {
@@ -14,24 +14,10 @@ static class Sea
 	{
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
 		World.Fresh();
-		LoadTables();
-		HttpUtil.Instance.setGameMain(new GameObject().AddComponent<GameMain>());
-		return LocalDataPrefs.gameData;
-	}
-
-	/// <summary>The tables are static: each load starts them empty.</summary>
-	public static void LoadTables()
-	{
-		BuffInfoDef.load();
-		BuildDef.load();
-		BuildInfoDef.load();
 		CaptainDef.datas.Clear();
-		CaptainDef.load();
-		TaskInfoDef.load();
-		HeroDef.load();
-		WeaponDef.load();
-		ShipItemDef.load();
-		SignInDef.load();
+		new GameObject("GameMain").AddComponent<GameMain>();
+		Engine.Frame(0.02f);
+		return LocalDataPrefs.gameData;
 	}
 
 	/// <summary>The next start: the save in memory is forgotten, the files stay.</summary>
@@ -62,8 +48,7 @@ public class TablesTests
 	[Fact]
 	public void TablesLoadTheirRowsAndLevelDataAnswersFromThem()
 	{
-		World.Fresh();
-		Sea.LoadTables();
+		Sea.NewGame();
 		Assert.Equal(new[] { 3, 2, 3, 4, 7, 3, 3, 3, 7 }, new[] { BuffInfoDef.datas.Count, BuildDef.datas.Count, BuildInfoDef.datas.Count,
 			CaptainDef.datas.Count, TaskInfoDef.datas.Count, HeroDef.datas.Count, WeaponDef.datas.Count, ShipItemDef.datas.Count, SignInDef.datas.Count });
 		Assert.Equal("第二关", BuildDef.datas[1].name);
