@@ -1,6 +1,7 @@
 // The engine's part for the game: it loads the scene (one GameObject "GameMain" with GameMain), runs
 // 30 frames a second in real time on this thread, and stands in for screen, mouse and keyboard with
-// commands read from standard input: tree, click PATH, type PATH TEXT, wait SECONDS, quit.
+// commands read from standard input, at most one a frame: tree, click PATH, type PATH TEXT,
+// wait SECONDS, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -32,14 +33,12 @@ static class Program
 		double waitUntil = 0;
 		while (true)
 		{
+			// At most one command a frame, as a hand on the screen would go.
 			string command;
-			if (clock.Elapsed.TotalSeconds >= waitUntil && commands.TryTake(out command))
+			if (clock.Elapsed.TotalSeconds >= waitUntil && commands.TryTake(out command)
+				&& !Run(command.Trim(), clock.Elapsed.TotalSeconds, ref waitUntil))
 			{
-				if (!Run(command.Trim(), clock.Elapsed.TotalSeconds, ref waitUntil))
-				{
-					return;
-				}
-				continue;
+				return;
 			}
 			Engine.Frame(Step);
 			frames += Step;

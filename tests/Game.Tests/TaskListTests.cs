@@ -136,4 +136,17 @@ public class TaskListTests
 		Rename(string.Empty);
 		Assert.Null(NGUIHost.Find(Ui.Bar + "nameobj"));
 	}
+
+	[Theory]
+	[InlineData(3, "3/10", false, false)]
+	[InlineData(10, "10/10", false, true)]
+	[InlineData(12, "10/10", true, true)]
+	public void TaskInfoItemShowsDoneOverTotalGreenAndTickedWhenComplete(int done, string text, bool green, bool ticked)
+	{
+		Sea.NewGame().getTaskBean(1).lists[1].value = done;
+		Prefabs.addObj(GameMain.instance.gameObject, "TaskInfoItem").GetComponent<TaskInfoItem>().setTaskInfo((LevelTaskType)1, 1);
+		Assert.Equal(text, Ui.Text("GameMain/TaskInfoItem/labpro"));
+		Assert.Equal(green, NGUIHost.Find("GameMain/TaskInfoItem/labpro").GetComponent<UILabel>().color == Color.green);
+		Assert.Equal(ticked, NGUIHost.Find("GameMain/TaskInfoItem/imgselect") != null);
+	}
 }
