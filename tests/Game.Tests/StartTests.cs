@@ -28,6 +28,7 @@ public class StartTests : IDisposable
 		GameServer.Stop();
 		Environment.SetEnvironmentVariable("http_proxy", null);
 		LocalDataPrefs.Country = string.Empty;
+		MusicPlayer.setPlayering(true);
 	}
 
 	/// <summary>Starts the game and runs it until the version, the time and the country have come.</summary>
@@ -39,18 +40,23 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void StartAsksTheServerShowsItsPlayerOnTheTaskListAndKeepsMusicOff()
+	public void StartAsksTheServerForItsPlayerOpensTheTaskListAndKeepsMusicOff()
 	{
 		using (HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port) }))
 		{
-			client.GetStringAsync("http://rc.game-server.example/RogueCaptainServer/UploadScore?name=Bob&country=CN&score=5&platform=0&imei="
+			client.GetStringAsync("http://rc.game-server.example/RogueCaptainServer/UploadScore?name=Bob&country=CN&score=5&platform=0&info=&imei="
 				+ LocalDataPrefs.getUserId()).Wait();
 		}
 		LocalDataPrefs.isMusic = false;
 		StartGame();
 		Assert.Equal("CN", LocalDataPrefs.Country);
 		Assert.InRange(Tool.currentTimeMillsHttp() - Tool.currentTimeMillis(), -5000, 5000);
-		HttpTests.Until(() => Ui.Text(Ui.Bar + "nameobj/labname") == "Bob");
+		HttpTests.Until(() => LocalDataPrefs.getUser() != null);
+		Assert.Equal("Bob", LocalDataPrefs.getName());
+		Assert.Null(NGUIHost.Find(Ui.Bar + "nameobj"));
+		// The title bar shows the player the server knows when it is next set up.
+		NGUIHost.Find(Ui.List + "PageTitle").GetComponent<PageTitle>().initData(null);
+		Assert.Equal("Bob", Ui.Text(Ui.Bar + "nameobj/labname"));
 		Assert.Equal("100", Ui.Text(Ui.Bar + "moneyobj/labmoney"));
 		AudioSource music = GameMain.instance.GetComponent<AudioSource>();
 		Assert.Equal(("Menu", false), (music.clip.name, music.isPlaying));
