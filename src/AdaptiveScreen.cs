@@ -1,8 +1,8 @@
 /// <summary>
-/// The notch of the screen, for the screen fitting.
+/// The notch of the screen, for the screen fitting. This screen has none.
 /// </summary>
 public class AdaptiveScreen
 {
-	public static bool isFringeScreen;
-	public static int frigePixel;
+	public static bool isFringeScreen = false;
+	public static int frigePixel = 0;
 }
