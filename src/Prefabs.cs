@@ -7,10 +7,13 @@ using UnityEngine;
 public class Prefabs
 {
 	public static string BuildInfo = "BuildInfo";
+	public static string GameTip = "GameTip";
 	public static string HpEffect = "HpEffect";
 	public static string Imgprefabs = "Imgprefabs";
+	public static string PageMessage = "PageMessage";
 	public static string PageNewBuildItem = "PageNewBuildItem";
 	public static string PageNewName = "PageNewName";
+	public static string PageTaskLists = "PageTaskLists";
 	public static string PageTitle = "PageTitle";
 	public static string PageUserInfo = "PageUserInfo";
 	public static string SupplyTipBuff = "SupplyTipBuff";
@@ -20,8 +23,8 @@ public class Prefabs
 	private static Dictionary<GameObject, string> origins = new Dictionary<GameObject, string>();
 
 	/// <summary>
-	/// Puts an object of the prefab under parent: one given back earlier when there is one, else a
-	/// new one from Resources/Prefabs. Each of its BaseObjects then runs ShowInit.
+	/// Puts an object of the prefab last under parent: one given back earlier when there is one, else
+	/// a new one from Resources/Prefabs. Each of its BaseObjects then runs ShowInit.
 	/// </summary>
 	public static GameObject addObj(GameObject parent, string prefab)
 	{
@@ -42,6 +45,8 @@ public class Prefabs
 			origins[go] = prefab;
 		}
 		PlatformTools.setPresent(parent, go);
+		// A reused object comes after its siblings, as a new one does, so grids keep the order of addObj.
+		go.transform.SetAsLastSibling();
 		go.SetActive(true);
 		foreach (BaseObject b in go.GetComponents<BaseObject>())
 		{
