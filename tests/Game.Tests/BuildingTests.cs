@@ -150,4 +150,21 @@ public class BuildingTests
 		}
 		Assert.Equal(new[] { "food", "gunpowder", "timber" }, icons);
 	}
+
+	[Fact]
+	public void NoticesOverTheShipPlayOneAtATimeAndChangeItsVigour()
+	{
+		MainMap map = NewMap();
+		SupplyTipBuff first = SupplyTipBuff.showTip(1, map, 0);
+		SupplyTipBuff second = SupplyTipBuff.showTip(3, map, 0);
+		SupplyTipBuff third = SupplyTipBuff.showTip(4, map, 0);
+		Assert.True(first.gameObject.activeSelf);
+		Assert.False(second.gameObject.activeSelf || third.gameObject.activeSelf);
+		Engine.Advance(3.9f);
+		Assert.Equal(-1, map.getMainShip().shipData.vigour);
+		Assert.True(third.gameObject.activeSelf);
+		Assert.False(second.gameObject.activeSelf);
+		Engine.Advance(5f);
+		Assert.Equal(-1 - 10 + 1, map.getMainShip().shipData.vigour);
+	}
 }
