@@ -11,6 +11,7 @@ public class Prefabs
 	public static string HpEffect = "HpEffect";
 	public static string Imgprefabs = "Imgprefabs";
 	public static string PageMessage = "PageMessage";
+	public static string PageNewBuildItem = "PageNewBuildItem";
 	public static string PageNewName = "PageNewName";
 	public static string PageTaskLists = "PageTaskLists";
 	public static string PageTitle = "PageTitle";
