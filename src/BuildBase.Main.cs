@@ -127,9 +127,13 @@ public partial class BuildBase : BaseObject
 		}
 	}
 
+	/// <summary>
+	/// The cell of a vortex on the map, picked at random; null when there is none.
+	/// </summary>
 	public MapCell getRandomMapCellofVortex()
 	{
-		throw new System.NotImplementedException();
+		List<BuildBase> vortexes = mainMap.builds.FindAll(b => b.type == BuildType.BuildVortex1);
+		return vortexes.Count == 0 ? null : vortexes[Random.Range(0, vortexes.Count)].mapcell;
 	}
 
 	/// <summary>
@@ -183,9 +187,14 @@ public partial class BuildBase : BaseObject
 		};
 	}
 
+	/// <summary>
+	/// Fades the building's images in (b) or out over the time.
+	/// </summary>
 	public void startAlphaAni(bool b, float time)
 	{
-		throw new System.NotImplementedException();
+		TweenAlpha t = TweenAlpha.Begin(gameObject, time, b ? 1f : 0f);
+		t.from = b ? 0f : 1f;
+		t.tweenFactor = 0f;
 	}
 
 	public void setHPobjVisilbe(bool v)
@@ -261,9 +270,13 @@ public partial class BuildBase : BaseObject
 		}
 	}
 
+	/// <summary>
+	/// The ghost fire that lights a summoned ship takes one animation's time; the code names no
+	/// animation for it.
+	/// </summary>
 	public void startAniGuiHuo(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(DelayTimeRun(callback, Spine.Animation.DefaultDuration));
 	}
 
 	/// <summary>
@@ -274,43 +287,93 @@ public partial class BuildBase : BaseObject
 		labday.text = (VolcanoIdleDay - VolcanoDay).ToString();
 	}
 
+	/// <summary>
+	/// A hit on a boss (or on boss 2's tail, which shares the body's hp) shows on the boss's hp bar,
+	/// as the tail's and the head's hits in BeAttack refresh it; the hp itself is already taken.
+	/// </summary>
 	public void BossBeattack(int attack, PageCallBack callback, bool isshipatt, bool isgunzero = false)
 	{
-		throw new System.NotImplementedException();
+		mainMap.getGameUI().setBossHpObj();
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public void setBossGphase(int gphase, PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		bossgphase = gphase;
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
+	/// <summary>
+	/// Boss 2 strikes the main ship beside it with its attack (state 6, facing the ship), as Attack
+	/// shoots it; with the ship out of reach it only calls back.
+	/// </summary>
 	public void Boss2Attack(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		int dir = mainMap.getBattleBuildToShip(this);
+		if (dir < 0)
+		{
+			if (callback != null)
+			{
+				callback();
+			}
+			return;
+		}
+		setBossState(6, dir, () =>
+		{
+			mainMap.getMainShip().BeAttack(getGunpowder(), callback, true, true);
+		});
 	}
 
 	public void Boss2TailRemove(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		RemoveSelf();
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
+	/// <summary>
+	/// Type 2 is boss 2's state 2, the stunned loop in which the ship's shots hurt it: b puts it in,
+	/// false takes it out to standby.
+	/// </summary>
 	public void setBoss2Type2(bool b, PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		setDizziness(b);
+		setBossState(b ? 2 : 0, imgdir, callback);
 	}
 
+	/// <summary>
+	/// The hit on boss 3 takes one animation's time; the code names no animation for it.
+	/// </summary>
 	public void Boss3BeattackAni(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(DelayTimeRun(callback, Spine.Animation.DefaultDuration));
 	}
 
+	/// <summary>
+	/// The electric standby loop, which state 0 queues after its first animation.
+	/// </summary>
 	public void setBoss3ElectricStandby(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		setSpineAni(bossspineani, "28_Conger1_Spe1_2", true);
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
+	/// <summary>
+	/// State 0, the first animation of boss 3's electric standby.
+	/// </summary>
 	public void setBoss3ElectricStandbyBefore(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		setBossState(0, imgdir, callback);
 	}
 }

@@ -71,14 +71,28 @@ public class MainMap : MonoBehaviour
 		return build;
 	}
 
+	/// <summary>
+	/// A building of the type on a random cell that a ship could pass (no building, no pirate ship)
+	/// and the ship is not on; none when there is no such cell. Nothing reads arg.
+	/// </summary>
 	public void AddBuildFromTypeRandomCell(BuildType type, object arg)
 	{
-		throw new System.NotImplementedException();
+		List<MapCell> cells = new List<MapCell>(maps.Values).FindAll(m => m.isCanPass(true) && m != ship.mapcell);
+		if (cells.Count > 0)
+		{
+			AddBuildFromType(0, cells[Random.Range(0, cells.Count)], type);
+		}
 	}
 
+	/// <summary>
+	/// What the map does once boss 2 has crushed the volcano; the code shows nothing beyond going on.
+	/// </summary>
 	public void Boss2VolcanoLogic(BuildBase volcano, PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public BuildBase findBuildOfType(BuildType type)
@@ -127,19 +141,34 @@ public class MainMap : MonoBehaviour
 		return lists;
 	}
 
+	/// <summary>
+	/// The cells within two steps of a volcano, which boss 2 reaches it from (diagonals included, as
+	/// Boss2AttackVolcano's directions show).
+	/// </summary>
 	public List<MapCell> FindMapCellsVolcano2(MapCell cell)
 	{
-		throw new System.NotImplementedException();
+		return FindMapCells(cell, 2);
 	}
 
+	/// <summary>
+	/// A boss's phase change begins: the player's operation is held, as boss4Callback holds it.
+	/// </summary>
 	public void FinishEffBegin(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		setSkillOpera(true);
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	public void FinishEffEnd(PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		setSkillOpera(false);
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 
 	/// <summary>
@@ -266,8 +295,18 @@ public class MainMap : MonoBehaviour
 		isSkillOpera = b;
 	}
 
+	/// <summary>
+	/// A sleeping volcano shows neither its clock nor its day count (as setVisibleAni shows them only
+	/// while it is awake).
+	/// </summary>
 	public void setVolcanoSleep(BuildBase volcano, PageCallBack callback)
 	{
-		throw new System.NotImplementedException();
+		volcano.isSleepVolcano = true;
+		volcano.labday.gameObject.SetActive(false);
+		volcano.setspinefalse(volcano.spineanieff);
+		if (callback != null)
+		{
+			callback();
+		}
 	}
 }

@@ -9,7 +9,7 @@ using static MapTests;
 /// </summary>
 public class BuildingTests
 {
-	static string Playing(UISpineAni ani, int track = 0)
+	internal static string Playing(UISpineAni ani, int track = 0)
 	{
 		return ani.animation.state.GetCurrent(track).Animation.Name;
 	}
