@@ -21,6 +21,7 @@ public class MainMap : MonoBehaviour
 	private GameObject sea;
 	private ShipBase ship;
 	private GameUI gameUI;
+	private MapCell outside;
 
 	/// <summary>
 	/// Lays the cells out, x to the right and y downward, and puts the ship on the centre cell.
@@ -108,7 +109,7 @@ public class MainMap : MonoBehaviour
 	{
 		if (range == 1 && !b)
 		{
-			return new List<MapCell> { getMapCellofXY(cell.x - 1, cell.y), getMapCellofXY(cell.x + 1, cell.y), getMapCellofXY(cell.x, cell.y + 1), getMapCellofXY(cell.x, cell.y - 1) };
+			return new List<MapCell> { findCell(cell.x - 1, cell.y), findCell(cell.x + 1, cell.y), findCell(cell.x, cell.y + 1), findCell(cell.x, cell.y - 1) };
 		}
 		List<MapCell> list = new List<MapCell>();
 		foreach (MapCell m in maps.Values)
@@ -133,9 +134,9 @@ public class MainMap : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			lists[i] = new List<MapCell>();
-			for (int k = 1; k <= range && getMapCellofXY(cell.x + dx[i] * k, cell.y + dy[i] * k) != null; k++)
+			for (int k = 1; k <= range && findCell(cell.x + dx[i] * k, cell.y + dy[i] * k) != null; k++)
 			{
-				lists[i].Add(getMapCellofXY(cell.x + dx[i] * k, cell.y + dy[i] * k));
+				lists[i].Add(findCell(cell.x + dx[i] * k, cell.y + dy[i] * k));
 			}
 		}
 		return lists;
@@ -223,7 +224,28 @@ public class MainMap : MonoBehaviour
 		return ship;
 	}
 
+	/// <summary>
+	/// The cell at x, y. Off the map it is one hidden cell that stands for no place, so that a caller
+	/// marking the cells beside a line on the edge (Boss3NearAttackElectricArea) marks nothing.
+	/// </summary>
 	public MapCell getMapCellofXY(int x, int y)
+	{
+		MapCell cell = findCell(x, y);
+		if (cell == null)
+		{
+			if (outside == null)
+			{
+				outside = Prefabs.addObj(sea, "MapCell").GetComponent<MapCell>();
+				outside.x = -1;
+				outside.y = -1;
+				outside.gameObject.SetActive(false);
+			}
+			cell = outside;
+		}
+		return cell;
+	}
+
+	private MapCell findCell(int x, int y)
 	{
 		MapCell cell;
 		maps.TryGetValue(x + "_" + y, out cell);
