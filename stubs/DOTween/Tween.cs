@@ -19,7 +19,7 @@ namespace DG.Tweening
 
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, OutQuart, OutBack, OutElastic }
+    public enum Ease { Linear, OutQuad, OutQuart, OutBack, OutElastic }
 
     public class Tween
     {
@@ -28,35 +28,26 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal Action<float> apply;      // sets the target at an eased factor
         internal UnityEngine.Object owner;            // the GameObject the tween works on, if any
-        internal bool killed;
 
-        internal Tween() { }
-
-        /// <summary>Stops the tween where it is; onComplete does not run.</summary>
-        public void Kill() { killed = true; }
-
-        /// <summary>Advances by dt; returns false once the tween is over (finished, killed or orphaned).</summary>
+        /// <summary>Advances by dt; returns false once the tween is over (finished or orphaned).</summary>
         internal bool Step(float dt)
         {
-            if (killed) return false;
-            if (!ReferenceEquals(owner, null) && owner == null) { killed = true; return false; }
+            if (!ReferenceEquals(owner, null) && owner == null) return false;
             elapsed += dt;
             if (elapsed < delay) return true;
             float t = duration > 0f ? Math.Min(1f, (elapsed - delay) / duration) : 1f;
             apply(Curve(ease, t));
             if (t < 1f) return true;
-            killed = true;
             if (onComplete != null) onComplete();
             return false;
         }
 
-        /// <summary>The eased factor at time t (0..1); Unset is the default OutQuad.</summary>
+        /// <summary>The eased factor at time t (0..1); the default is OutQuad.</summary>
         internal static float Curve(Ease e, float t)
         {
             switch (e)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuart: { float u = 1f - t; return 1f - u * u * u * u; }
                 case Ease.OutBack:
                     {
@@ -73,10 +64,7 @@ namespace DG.Tweening
         }
     }
 
-    public class Tweener : Tween
-    {
-        internal Tweener() { }
-    }
+    public class Tweener : Tween { }
 
     public static class TweenSettingsExtensions
     {
@@ -92,12 +80,6 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             float start = getter();
-            return Add(f => setter(start + (endValue - start) * f), duration, null);
-        }
-
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            Vector3 start = getter();
             return Add(f => setter(start + (endValue - start) * f), duration, null);
         }
 
@@ -122,7 +104,6 @@ namespace DG.Tweening
                 try { more = t.Step(dt); }
                 catch (Exception e)
                 {
-                    t.killed = true;
                     more = false;
                     if (!Engine.logExceptions) { running.Remove(t); throw; }
                     Debug.LogError(e);
