@@ -25,32 +25,13 @@ namespace Spine
         /// <summary>Seconds to wait: after the previous entry's end (or after being queued on an empty track).</summary>
         public float Delay { get; set; }
         public float TrackTime { get; set; }
-        /// <summary>True once the animation has played through its duration at least once.</summary>
-        public bool IsComplete { get { return TrackTime >= Animation.Duration; } }
-        /// <summary>Fired each time the entry plays through its duration (each loop when looping).</summary>
-        public event AnimationState.TrackEntryDelegate Complete;
 
         internal float wait;       // time left before a current entry starts moving
         internal float switchAt;   // for a queued entry: the predecessor's TrackTime at which it takes over
-
-        internal void Advance(float delta)
-        {
-            float before = TrackTime;
-            TrackTime += delta;
-            float d = Animation.Duration;
-            int times;
-            if (d <= 0f) times = before <= 0f && delta > 0f ? 1 : 0;
-            else if (Loop) times = (int)Math.Floor(TrackTime / d) - (int)Math.Floor(before / d);
-            else times = before < d && TrackTime >= d ? 1 : 0;
-            for (int i = 0; i < times; i++)
-                if (Complete != null) Complete(this);
-        }
     }
 
     public class AnimationState
     {
-        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
-
         readonly List<TrackEntry> current = new List<TrackEntry>();
         readonly List<List<TrackEntry>> queues = new List<List<TrackEntry>>();
 
@@ -99,19 +80,13 @@ namespace Spine
         {
             float d = before.Animation.Duration;
             if (!before.Loop) next.switchAt = Math.Max(0f, d + next.Delay);
-            else if (next.Delay > 0f || d <= 0f) next.switchAt = Math.Max(before.TrackTime, next.Delay);
+            else if (next.Delay > 0f) next.switchAt = Math.Max(before.TrackTime, next.Delay);
             else next.switchAt = d * ((float)Math.Floor(before.TrackTime / d) + 1f);
         }
 
         public TrackEntry GetCurrent(int trackIndex)
         {
             return trackIndex >= 0 && trackIndex < current.Count ? current[trackIndex] : null;
-        }
-
-        public void ClearTracks()
-        {
-            current.Clear();
-            queues.Clear();
         }
 
         /// <summary>Moves every track on by delta seconds, starting queued entries when their time comes.</summary>
@@ -132,10 +107,10 @@ namespace Spine
                         if (left <= 0f) break;
                     }
                     List<TrackEntry> queue = queues[i];
-                    if (queue.Count == 0) { e.Advance(left); break; }
+                    if (queue.Count == 0) { e.TrackTime += left; break; }
                     TrackEntry next = queue[0];
                     float step = Math.Min(left, Math.Max(0f, next.switchAt - e.TrackTime));
-                    e.Advance(step);
+                    e.TrackTime += step;
                     left -= step;
                     if (e.TrackTime < next.switchAt) break;
                     queue.RemoveAt(0);
@@ -154,7 +129,6 @@ namespace Spine.Unity
     public class SkeletonAnimation : MonoBehaviour
     {
         public bool loop;
-        public float timeScale = 1f;
         Spine.AnimationState mState;
 
         public Spine.AnimationState state
@@ -166,8 +140,7 @@ namespace Spine.Unity
             }
         }
 
-        /// <summary>The name of track 0's current animation (null when none); setting it starts that
-        /// animation on track 0 with the current loop flag (null or empty clears the tracks).</summary>
+        /// <summary>The name of track 0's current animation (null when none).</summary>
         public string AnimationName
         {
             get
@@ -175,15 +148,8 @@ namespace Spine.Unity
                 Spine.TrackEntry e = state.GetCurrent(0);
                 return e == null ? null : e.Animation.Name;
             }
-            set
-            {
-                if (string.IsNullOrEmpty(value)) state.ClearTracks();
-                else state.SetAnimation(0, value, loop);
-            }
         }
 
-        void Awake() { if (mState == null) mState = new Spine.AnimationState(); }
-
-        void Update() { state.Update(Time.deltaTime * timeScale); }
+        void Update() { state.Update(Time.deltaTime); }
     }
 }
