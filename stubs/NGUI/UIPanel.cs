@@ -1,4 +1,4 @@
-// Stand-in for NGUI's panels and scrolling: UIPanel (depth, alpha, clip offset and region),
+// Stand-in for NGUI's panels and scrolling: UIPanel (depth, clip offset and region),
 // UIGrid (lays its children out downward, one cellHeight apart), UIScrollView and SpringPanel
 // (moves the scroll view toward a target). Written from the game's calls; it is not NGUI's code.
 using UnityEngine;
@@ -6,7 +6,6 @@ using UnityEngine;
 public class UIPanel : MonoBehaviour
 {
     public int depth;
-    public float alpha = 1f;
     public Vector2 clipOffset;
     /// <summary>x, y: the clip centre; z, w: the view's width and height.</summary>
     public Vector4 baseClipRegion;
@@ -18,17 +17,13 @@ public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    /// <summary>When set, the grid repositions its children on its next Update.</summary>
+    /// <summary>When set, the grid puts its active children one under another on its next Update:
+    /// child i at (0, -i * cellHeight).</summary>
     public bool repositionNow;
 
     void Update()
     {
-        if (repositionNow) Reposition();
-    }
-
-    /// <summary>Puts the active children one under another: child i at (0, -i * cellHeight).</summary>
-    public void Reposition()
-    {
+        if (!repositionNow) return;
         repositionNow = false;
         int i = 0;
         foreach (Transform child in transform)
@@ -75,14 +70,13 @@ public class UIScrollView : MonoBehaviour
 public class SpringPanel : MonoBehaviour
 {
     public Vector3 target;
-    public float strength = 10f;
 
-    /// <summary>Closes on the target exponentially (strength per second), shifting the panel's clip
+    /// <summary>Closes on the target exponentially (strength 10 per second), shifting the panel's clip
     /// offset the opposite way so the content stays put; snaps and disables itself within 0.01.</summary>
     void Update()
     {
         Vector3 before = transform.localPosition;
-        float f = 1f - (float)System.Math.Exp(-strength * Time.deltaTime);
+        float f = 1f - (float)System.Math.Exp(-10f * Time.deltaTime);
         Vector3 after = Vector3.Lerp(before, target, f);
         bool done = Vector3.Distance(after, target) < 0.01f;
         if (done) after = target;

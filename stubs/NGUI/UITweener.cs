@@ -1,31 +1,25 @@
-// Stand-in for NGUI's tweens: UITweener (duration, delay, easing, Once/Loop/PingPong, finished
-// callbacks), TweenAlpha, TweenScale and EventDelegate. They advance in Update with the engine's
-// clock. Written from the game's calls; it is not NGUI's code.
-using System;
-using System.Collections.Generic;
+// Stand-in for NGUI's tweens: UITweener (duration, delay, easing, Once/PingPong, the finished
+// callback), TweenAlpha, TweenScale and EventDelegate.Callback. They advance in Update with the
+// engine's clock. Written from the game's calls; it is not NGUI's code.
 using UnityEngine;
 
 public class EventDelegate
 {
     public delegate void Callback();
-
-    public readonly Callback callback;
-    public EventDelegate(Callback callback) { this.callback = callback; }
-    public void Execute() { if (callback != null) callback(); }
 }
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut, BackOut }
-    public enum Style { Once, Loop, PingPong }
+    public enum Method { Linear, BackOut }
+    public enum Style { Once, PingPong }
 
     public Method method = Method.Linear;
     public Style style = Style.Once;
     public float duration = 1f;
     public float delay;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    EventDelegate.Callback onFinished;
 
-    float phase;      // 0..1 (Once, Loop) or 0..2 (PingPong, the second half running back)
+    float phase;      // 0..1 (Once) or 0..2 (PingPong, the second half running back)
     float delayLeft;
     bool begun;
 
@@ -37,11 +31,7 @@ public abstract class UITweener : MonoBehaviour
     }
 
     /// <summary>Replaces the finished callbacks with this one.</summary>
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        onFinished.Clear();
-        onFinished.Add(new EventDelegate(del));
-    }
+    public void SetOnFinished(EventDelegate.Callback del) { onFinished = del; }
 
     /// <summary>Starts over from the beginning, delay included.</summary>
     protected void Restart()
@@ -70,11 +60,7 @@ public abstract class UITweener : MonoBehaviour
                 phase = 1f;
                 Sample(1f);
                 enabled = false;
-                foreach (EventDelegate d in onFinished.ToArray()) d.Execute();
-                return;
-            case Style.Loop:
-                phase -= (float)Math.Floor(phase);
-                Sample(phase);
+                if (onFinished != null) onFinished();
                 return;
             default:
                 phase %= 2f;
@@ -90,32 +76,10 @@ public abstract class UITweener : MonoBehaviour
 
     static float Ease(Method m, float t)
     {
-        switch (m)
-        {
-            case Method.EaseIn: return 1f - (float)Math.Cos(t * Math.PI / 2);
-            case Method.EaseOut: return (float)Math.Sin(t * Math.PI / 2);
-            case Method.EaseInOut: return (1f - (float)Math.Cos(t * Math.PI)) / 2f;
-            case Method.BounceIn: return 1f - Bounce(1f - t);
-            case Method.BounceOut: return Bounce(t);
-            case Method.BackOut:
-                {
-                    const float s = 1.70158f;
-                    float u = t - 1f;
-                    return 1f + (s + 1f) * u * u * u + s * u * u;
-                }
-            default: return t;
-        }
-    }
-
-    /// <summary>A ball dropped at 0 that lands at 1 and bounces three times, smaller each time.</summary>
-    static float Bounce(float t)
-    {
-        const float n = 7.5625f, d = 2.75f;
-        if (t < 1f / d) return n * t * t;
-        if (t < 2f / d) { t -= 1.5f / d; return n * t * t + 0.75f; }
-        if (t < 2.5f / d) { t -= 2.25f / d; return n * t * t + 0.9375f; }
-        t -= 2.625f / d;
-        return n * t * t + 0.984375f;
+        if (m != Method.BackOut) return t;
+        const float s = 1.70158f;
+        float u = t - 1f;
+        return 1f + (s + 1f) * u * u * u + s * u * u;
     }
 }
 
@@ -124,15 +88,13 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    /// <summary>The alpha of the widget (or panel) on the object; with neither, of the widgets under it.</summary>
+    /// <summary>The alpha of the widget on the object; with none, of the widgets under it.</summary>
     public float value
     {
         get
         {
             UIWidget w = GetComponent<UIWidget>();
             if (w != null) return w.alpha;
-            UIPanel p = GetComponent<UIPanel>();
-            if (p != null) return p.alpha;
             UIWidget[] under = GetComponentsInChildren<UIWidget>(true);
             return under.Length > 0 ? under[0].alpha : 1f;
         }
@@ -140,8 +102,6 @@ public class TweenAlpha : UITweener
         {
             UIWidget w = GetComponent<UIWidget>();
             if (w != null) { w.alpha = value; return; }
-            UIPanel p = GetComponent<UIPanel>();
-            if (p != null) { p.alpha = value; return; }
             foreach (UIWidget u in GetComponentsInChildren<UIWidget>(true)) u.alpha = value;
         }
     }

@@ -14,7 +14,6 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     /// <summary>Called each frame (from LateUpdate) with the widget's material, as NGUI calls it when drawing.</summary>
     public OnRenderCallback onRender;
-    Material mMaterial;
 
     public float alpha
     {
@@ -22,11 +21,8 @@ public class UIWidget : MonoBehaviour
         set { color.a = value; }
     }
 
-    public virtual Material material
-    {
-        get { return mMaterial; }
-        set { mMaterial = value; }
-    }
+    /// <summary>A plain widget has no material of its own.</summary>
+    public virtual Material material { get { return null; } }
 
     void LateUpdate()
     {
@@ -38,27 +34,12 @@ public class UISprite : UIWidget
 {
     public string spriteName;
     public float fillAmount = 1f;
-    UIAtlas mAtlas;
 
-    /// <summary>The sprite's atlas: unless one is set, the shared blank placeholder.</summary>
-    public UIAtlas atlas
-    {
-        get { return mAtlas != null ? mAtlas : UIAtlas.placeholder; }
-        set { mAtlas = value; }
-    }
+    /// <summary>The sprite's atlas: the shared blank placeholder.</summary>
+    public UIAtlas atlas { get { return UIAtlas.placeholder; } }
 
-    /// <summary>The material set on the sprite, else the atlas's.</summary>
-    public override Material material
-    {
-        get
-        {
-            Material m = base.material;
-            if (m != null) return m;
-            UIAtlas a = atlas;
-            return a != null ? a.spriteMaterial : null;
-        }
-        set { base.material = value; }
-    }
+    /// <summary>The atlas's material.</summary>
+    public override Material material { get { return atlas.spriteMaterial; } }
 
     /// <summary>The sprite's rectangle in the placeholder atlas: its own size at the origin.</summary>
     public UISpriteData GetAtlasSprite()
