@@ -72,7 +72,7 @@ namespace UnityEngine
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
 
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
+    public enum DeviceType { Desktop }
 
     public static class SystemInfo
     {
@@ -98,7 +98,7 @@ namespace UnityEngine
         public static void LogError(object message) { logHandler("Error: " + message); }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { NotEditable = 8, HideAndDontSave = 61 }
 
     /// <summary>Named by an alias in the game; nothing uses it.</summary>
     public sealed class Event { }

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<(float at, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)>();
-        static readonly List<(float at, Object target)> timedDestroys = new List<(float, Object)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static bool endOfFrame;
 
@@ -31,7 +30,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             routines.Clear();
             invokes.Clear();
-            timedDestroys.Clear();
             Time.time = 0f;
             Time.deltaTime = 0f;
             Time.frameCount = 0;
@@ -65,8 +63,6 @@ namespace UnityEngine
                     invokes.Remove(inv);
                     if (Alive(inv.target)) Send(inv.target, inv.method);
                 }
-            foreach (var td in timedDestroys.ToArray())
-                if (td.at <= Time.time) { timedDestroys.Remove(td); pendingDestroy.Add(td.target); }
             foreach (Behaviour b in ActiveBehaviours())
                 if (b.started && Alive(b)) Send(b, "LateUpdate");
             endOfFrame = true;
@@ -100,27 +96,14 @@ namespace UnityEngine
             if (b.awoken) return;
             b.awoken = true;
             Send(b, "Awake");
-            if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
         }
 
         internal static void Activate(GameObject g)
         {
             if (!g.activeSelf) return;
             foreach (Component c in g.components.ToArray())
-                if (c is Behaviour b)
-                {
-                    if (!b.awoken) Wake(b);
-                    else if (b.enabled) Send(b, "OnEnable");
-                }
+                if (c is Behaviour b) Wake(b);
             foreach (Transform child in g.transform.children.ToArray()) Activate(child.gameObject);
-        }
-
-        internal static void Deactivate(GameObject g)
-        {
-            if (!g.activeSelf) return;
-            foreach (Component c in g.components.ToArray())
-                if (c is Behaviour b && b.awoken && b.enabled) Send(b, "OnDisable");
-            foreach (Transform child in g.transform.children.ToArray()) Deactivate(child.gameObject);
         }
 
         /// <summary>Calls the parameterless message method of that name, if the component's class has one.</summary>
@@ -128,10 +111,8 @@ namespace UnityEngine
         {
             MethodInfo m = FindMessage(c.GetType(), method);
             if (m == null) return;
-            object r;
-            try { r = m.Invoke(c, null); }
-            catch (TargetInvocationException e) { Fail(e.InnerException); return; }
-            if (r is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+            try { m.Invoke(c, null); }
+            catch (TargetInvocationException e) { Fail(e.InnerException); }
         }
 
         static MethodInfo FindMessage(Type type, string method)
@@ -151,8 +132,6 @@ namespace UnityEngine
             if (!c.done) routines.Add(c);
             return c;
         }
-
-        internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(c => c.owner == (object)owner); }
 
         static void StepRoutines()
         {
@@ -175,7 +154,6 @@ namespace UnityEngine
             if (endOfFrame) return false;
             if (w is WaitForSeconds s) return Time.time >= c.waitStart + s.seconds;
             if (w is WWW www) return www.isDone;
-            if (w is Coroutine inner) return inner.done;
             return c.waitFrame < Time.frameCount;
         }
 
@@ -195,16 +173,12 @@ namespace UnityEngine
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { c.done = true; Fail(e); return; }
             if (!more) { c.done = true; return; }
-            object w = c.routine.Current;
-            if (w is IEnumerator nested) w = StartCoroutine(c.owner, nested);
-            c.waitingOn = w;
+            c.waitingOn = c.routine.Current;
             c.waitStart = Time.time;
             c.waitFrame = Time.frameCount;
         }
 
         internal static void Invoke(MonoBehaviour target, string method, float time) { invokes.Add((Time.time + time, target, method)); }
-        internal static void CancelInvoke(MonoBehaviour target) { invokes.RemoveAll(i => i.target == (object)target); }
-        internal static void DestroyLater(Object o, float t) { timedDestroys.Add((Time.time + t, o)); }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -240,7 +214,5 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
     }
 }

@@ -14,13 +14,7 @@ namespace UnityEngine
         public virtual string name { get { return objName; } set { objName = value; } }
         public HideFlags hideFlags;
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t)
-        {
-            if (obj == null) return;
-            if (t <= 0f) Engine.pendingDestroy.Add(obj);
-            else Engine.DestroyLater(obj, t);
-        }
+        public static void Destroy(Object obj) { if (obj != null) Engine.pendingDestroy.Add(obj); }
         public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
         internal virtual void DestroyNow() { destroyed = true; }
 
@@ -55,15 +49,11 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (this is Behaviour b && b.awoken && go.activeInHierarchy && b.enabled) Engine.Send(b, "OnDisable");
-            if (this is Behaviour b2 && b2.awoken) Engine.Send(b2, "OnDestroy");
             destroyed = true;
             go.components.Remove(this);
         }
@@ -71,27 +61,14 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool on = true;
         internal bool awoken, started;
-        public bool enabled
-        {
-            get { return on; }
-            set
-            {
-                if (on == value) return;
-                on = value;
-                if (awoken && go.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable");
-            }
-        }
-        public bool isActiveAndEnabled { get { return on && go != null && go.activeInHierarchy; } }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-        public void CancelInvoke() { Engine.CancelInvoke(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -103,7 +80,6 @@ namespace UnityEngine
         internal bool building;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -125,8 +101,6 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (selfActive == value) return;
-            bool was = activeInHierarchy;
-            if (!value && was) Engine.Deactivate(this);
             selfActive = value;
             if (value && activeInHierarchy) Engine.Activate(this);
         }
@@ -155,7 +129,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -203,10 +176,7 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            if (activeInHierarchy) Engine.Deactivate(this);
             foreach (Transform child in trans.children.ToArray()) child.go.DestroyNow();
-            foreach (Component c in components.ToArray())
-                if (c is Behaviour b && b.awoken) Engine.Send(b, "OnDestroy");
             foreach (Component c in components) c.destroyed = true;
             SetParentInternal(null);
             Engine.roots.Remove(this);

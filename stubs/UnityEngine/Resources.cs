@@ -4,7 +4,7 @@
 //
 // A prefab description has one line per object: "path = Type, Type" (the root's path is "."),
 // where the types are component class names; a line holding only a path makes an object with no
-// component. Parents are made before their children. Lines starting with '#' are comments.
+// component. Parents are made before their children.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,7 +41,7 @@ namespace UnityEngine
             foreach (string raw in lines)
             {
                 string line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (line.Length == 0) continue;
                 string[] parts = line.Split('=');
                 string path = parts[0].Trim();
                 GameObject go = path == "." ? root : MakePath(root, path);
@@ -83,7 +83,7 @@ namespace UnityEngine
             catch (Exception) { return Type.EmptyTypes; }
         }
 
-        /// <summary>Every live object of the type in the scene (GameObjects and components).</summary>
+        /// <summary>Every live GameObject in the scene (the game asks for no other type).</summary>
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
             List<Object> found = new List<Object>();
@@ -96,7 +96,6 @@ namespace UnityEngine
         static void Walk(GameObject g, Type type, List<Object> found)
         {
             if (type.IsInstanceOfType(g)) found.Add(g);
-            foreach (Component c in g.components) if (type.IsInstanceOfType(c)) found.Add(c);
             foreach (Transform child in g.transform.children) Walk(child.gameObject, type, found);
         }
     }
@@ -104,6 +103,5 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public byte[] bytes;
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
     }
 }

@@ -16,16 +16,13 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentT; }
-            set { SetParent(value); }
-        }
-
-        public void SetParent(Transform p)
-        {
-            if (p == parentT) return;
-            bool was = go.activeInHierarchy;
-            if (was && !(p == null || p.go.activeInHierarchy)) Engine.Deactivate(go);
-            go.SetParentInternal(p);
-            if (!was && go.activeInHierarchy) Engine.Activate(go);
+            set
+            {
+                if (value == parentT) return;
+                bool was = go.activeInHierarchy;
+                go.SetParentInternal(value);
+                if (!was && go.activeInHierarchy) Engine.Activate(go);
+            }
         }
 
         /// <summary>Moves the object to the end of its parent's children.</summary>

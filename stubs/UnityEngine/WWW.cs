@@ -23,12 +23,12 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            if (url.StartsWith("http://") || url.StartsWith("https://"))
+            if (url.StartsWith("http://"))
             {
                 task = Fetch(url, form);
                 return;
             }
-            try { bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url); }
+            try { bytes = File.ReadAllBytes(url); }
             catch (Exception e) { bytes = new byte[0]; error = e.Message; }
         }
 
