@@ -11,11 +11,8 @@ public static class NGUIExtensions
 	public static void refreImgSize(this UISprite s)
 	{
 		UISpriteData data = s.GetAtlasSprite();
-		if (data != null)
-		{
-			s.width = data.width;
-			s.height = data.height;
-		}
+		s.width = data.width;
+		s.height = data.height;
 	}
 
 	/// <summary>

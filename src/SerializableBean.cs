@@ -13,10 +13,6 @@ using System.Reflection;
 /// </summary>
 public class SerializableBean
 {
-	public SerializableBean()
-	{
-	}
-
 	public byte[] getData()
 	{
 		JavaReader w = new JavaReader();
