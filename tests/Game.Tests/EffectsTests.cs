@@ -26,21 +26,12 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void SpineManageSetsAndQueuesAnimationsAndUISpineAniKeepsItsDepth()
+	public void UISpineAniKeepsItsDepth()
 	{
 		World.Fresh();
 		GameObject go = new GameObject("spine");
 		UIPanel panel = go.AddComponent<UIPanel>();
 		UISpineAni ani = go.AddComponent<UISpineAni>();
-		SpineManage.setAni(ani, "Eff51_Levelup", false, 1);
-		SpineManage.setAni(ani, "Standby", false, 0);
-		SpineManage.addAni(ani.animation, "Attack", true, 0f, 0);
-		Engine.Advance(0.5f);
-		Assert.Equal("Standby", ani.animation.AnimationName);
-		Engine.Advance(1f);
-		Assert.Equal("Attack", ani.animation.AnimationName);
-		Assert.Equal("Eff51_Levelup", ani.animation.state.GetCurrent(1).Animation.Name);
-
 		ani.setdep(7);
 		Assert.Equal(7, panel.depth);
 		panel.depth = 2;

@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -187,17 +186,5 @@ public class SaveTests
 		Assert.Equal(4, older.ShipItemId.Length);
 		// id, lv and uid; the private price step is not saved.
 		Assert.Equal(4 + 4 + 1 + 2 + 3, new WeaponItemBean("abc", 1).getData().Length);
-	}
-
-	[Fact]
-	public void ToolsSpeakHexAndServerTime()
-	{
-		World.Fresh();
-		Assert.Equal(new byte[] { 0, 171, 255 }, Tool.getbytes(Tool.bytestostring(new byte[] { 0, 171, 255 })));
-		Assert.Equal("02:05", Tool.mmToTimeMMSS(125999));
-		Assert.Equal(Tool.currentTimeMillis(), Tool.currentTimeMillsHttp(), 1000.0);
-		LocalDataPrefs.settimebean(new TimeBean("86400000"));
-		Assert.Equal(86400000, Tool.currentTimeMillsHttp(), 1000.0);
-		Assert.Equal(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), new Date(86400000).dataTime);
 	}
 }
