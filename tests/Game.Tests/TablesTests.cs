@@ -91,28 +91,19 @@ public class TablesTests
 	[Fact]
 	public void MissingOrShortTableIsLoggedAndKeepsTheRowsRead()
 	{
-		List<string> log = new List<string>();
-		Action<string> keep = UnityEngine.Debug.logHandler;
-		UnityEngine.Debug.logHandler = log.Add;
-		try
+		HeroDef.datas.Clear();
+		Assert.Equal(2, AnalyticsTests.Logged(() => HeroDef.load(PlatformTools.getStreamingAssetsData("/def/Missing.bin"))).Count);
+		Assert.Empty(HeroDef.datas);
+		byte[] hero = File.ReadAllBytes(Application.streamingAssetsPath + "/def/Hero.bin");
+		byte[] captain = File.ReadAllBytes(Application.streamingAssetsPath + "/def/Captain.bin");
+		CaptainDef.datas.Clear();
+		CaptainDef.maps.Clear();
+		Assert.Equal(2, AnalyticsTests.Logged(() =>
 		{
-			HeroDef.datas.Clear();
-			HeroDef.load(PlatformTools.getStreamingAssetsData("/def/Missing.bin"));
-			Assert.Empty(HeroDef.datas);
-			Assert.Equal(2, log.Count);
-			byte[] hero = File.ReadAllBytes(Application.streamingAssetsPath + "/def/Hero.bin");
 			HeroDef.load(Sea.Reader(hero[..^2]));
-			Assert.Equal(2, HeroDef.datas.Count);
-			byte[] captain = File.ReadAllBytes(Application.streamingAssetsPath + "/def/Captain.bin");
-			CaptainDef.datas.Clear();
-			CaptainDef.maps.Clear();
 			CaptainDef.load(Sea.Reader(captain[..^2]));
-			Assert.Equal(3, CaptainDef.datas.Count);
-			Assert.Equal(4, log.Count);
-		}
-		finally
-		{
-			UnityEngine.Debug.logHandler = keep;
-		}
+		}).Count);
+		Assert.Equal(2, HeroDef.datas.Count);
+		Assert.Equal(3, CaptainDef.datas.Count);
 	}
 }
