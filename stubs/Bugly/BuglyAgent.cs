@@ -15,8 +15,7 @@ namespace BuglySDK
 
         public static void ReportException(Exception e, string message)
         {
-            string what = e == null ? "null" : e.GetType().Name + ": " + e.Message;
-            Debug.Log("BuglyAgent.ReportException(" + what + ", " + message + ")");
+            Debug.Log("BuglyAgent.ReportException(" + e.GetType().Name + ": " + e.Message + ", " + message + ")");
         }
     }
 }

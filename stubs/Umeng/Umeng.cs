@@ -15,7 +15,7 @@ namespace Umeng
 
         public static void Event(string eventId, Dictionary<string, string> attributes, int value)
         {
-            string attrs = attributes == null ? "" : string.Join(", ", attributes.Select(kv => kv.Key + "=" + kv.Value));
+            string attrs = string.Join(", ", attributes.Select(kv => kv.Key + "=" + kv.Value));
             Debug.Log("Umeng.Analytics.Event(" + eventId + ", {" + attrs + "}, " + value + ")");
         }
     }
