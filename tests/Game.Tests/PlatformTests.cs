@@ -30,10 +30,10 @@ public class PlatformTests
 		UIScrollView scrollView = view.AddComponent<UIScrollView>();
 		scrollView.movement = horizontal ? UIScrollView.Movement.Horizontal : UIScrollView.Movement.Vertical;
 		UIPanel panel = view.AddComponent<UIPanel>();
-		panel.baseClipRegion = new Vector4(0, 0, 400, 400);
+		panel.baseClipRegion = new Vector4 { z = 400, w = 400 };
 		Vector3 axis = horizontal ? Vector3.right : Vector3.up;
 		view.transform.localPosition = axis * scroll;
-		panel.clipOffset = axis * -scroll;
+		panel.clipOffset = new Vector2(axis.x * -scroll, axis.y * -scroll);
 		UIGrid grid = Child(view, "grid").AddComponent<UIGrid>();
 		grid.cellWidth = 100;
 		grid.cellHeight = 100;
