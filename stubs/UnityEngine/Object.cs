@@ -18,15 +18,13 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
         internal virtual void DestroyNow() { destroyed = true; }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static Object Instantiate(Object original)
+        /// <summary>Copies a GameObject tree (the game instantiates nothing else) into the scene.</summary>
+        public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject go = original as GameObject;
-            if (go == null) throw new NotSupportedException("only GameObjects are instantiated here");
-            GameObject clone = go.CloneTree(null);
+            GameObject clone = ((GameObject)(Object)original).CloneTree(null);
             clone.SetParentInternal(null);
             Engine.Activate(clone);
-            return clone;
+            return (T)(Object)clone;
         }
 
         public static implicit operator bool(Object o) { return !IsNull(o); }
