@@ -7,7 +7,7 @@ public class UIPanel : MonoBehaviour
 {
     public int depth;
     public Vector2 clipOffset;
-    /// <summary>x, y: the clip centre; z, w: the view's width and height.</summary>
+    /// <summary>z, w: the view's width and height.</summary>
     public Vector4 baseClipRegion;
 
     public Vector2 GetViewSize() { return new Vector2(baseClipRegion.z, baseClipRegion.w); }

@@ -35,7 +35,7 @@ namespace UnityEngine
 
     public struct Vector4
     {
-        public float x, y, z, w;
+        public float z, w;
     }
 
     public struct Quaternion
