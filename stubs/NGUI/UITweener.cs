@@ -74,12 +74,10 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>Sets the target to the value at the eased factor (which may leave 0..1, as BackOut does).</summary>
     protected abstract void OnUpdate(float factor);
 
+    /// <summary>BackOut is DOTween's OutBack curve.</summary>
     static float Ease(Method m, float t)
     {
-        if (m != Method.BackOut) return t;
-        const float s = 1.70158f;
-        float u = t - 1f;
-        return 1f + (s + 1f) * u * u * u + s * u * u;
+        return m == Method.BackOut ? DG.Tweening.Tween.Curve(DG.Tweening.Ease.OutBack, t) : t;
     }
 }
 
