@@ -81,14 +81,10 @@ namespace UnityEngine
         static List<Behaviour> ActiveBehaviours()
         {
             List<Behaviour> list = new List<Behaviour>();
-            foreach (GameObject g in roots.ToArray()) Collect(g, list);
+            foreach (GameObject g in roots.ToArray())
+                foreach (Behaviour b in g.GetComponentsInChildren<Behaviour>(false))
+                    if (b.enabled && b.awoken) list.Add(b);
             return list;
-        }
-        static void Collect(GameObject g, List<Behaviour> list)
-        {
-            if (!g.activeInHierarchy) return;
-            foreach (Component c in g.components) if (c is Behaviour b && b.enabled && b.awoken) list.Add(b);
-            foreach (Transform child in g.transform.children.ToArray()) Collect(child.gameObject, list);
         }
 
         internal static void Wake(Behaviour b)

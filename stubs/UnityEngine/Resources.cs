@@ -87,16 +87,12 @@ namespace UnityEngine
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
             List<Object> found = new List<Object>();
-            foreach (GameObject g in Engine.roots.ToArray()) Walk(g, type, found);
+            foreach (GameObject g in Engine.roots.ToArray())
+                foreach (Transform t in g.GetComponentsInChildren<Transform>(true))
+                    if (type.IsInstanceOfType(t.gameObject)) found.Add(t.gameObject);
             Array result = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
             return (Object[])result;
-        }
-
-        static void Walk(GameObject g, Type type, List<Object> found)
-        {
-            if (type.IsInstanceOfType(g)) found.Add(g);
-            foreach (Transform child in g.transform.children) Walk(child.gameObject, type, found);
         }
     }
 
