@@ -109,7 +109,8 @@ namespace ServerStandIn
 			}).RequireHost(host);
 		}
 
-		/// <summary>Stores the fields sent under the imei; catbanstudio 1 bans and 0 unbans.</summary>
+		/// <summary>Stores the fields sent under the imei, the score only when it beats the one held (a ranking keeps the
+		/// best); catbanstudio 1 bans and 0 unbans.</summary>
 		static object Upload(Func<string, string> a, HttpContext c)
 		{
 			if (string.IsNullOrEmpty(a("imei"))) return Fail();
@@ -119,7 +120,7 @@ namespace ServerStandIn
 			p.country = a("country") ?? p.country;
 			p.platform = a("platform") ?? p.platform;
 			p.info = a("info") ?? p.info;
-			if (a("score") != null) p.score = int.Parse(a("score"));
+			if (a("score") != null) p.score = Math.Max(p.score, int.Parse(a("score")));
 			if (a("catbanstudio") != null) p.banned = a("catbanstudio") == "1";
 			p.ip = c.Connection.RemoteIpAddress.MapToIPv4().ToString();
 			p.time = Now();

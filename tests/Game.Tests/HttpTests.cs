@@ -107,7 +107,7 @@ public class HttpTests : IDisposable
 	}
 
 	[Fact]
-	public void UploadStoresThePlayerAndBanAndUnbanMarkIt()
+	public void UploadStoresThePlayerAndBanAndUnbanMarkItKeepingTheScore()
 	{
 		LocalDataPrefs.Country = "CN";
 		Assert.Equal(HttpError.success, Call(cb => HttpUtil.Instance.SubmissionScore("Ann", 40, false, cb)).code);
@@ -123,6 +123,7 @@ public class HttpTests : IDisposable
 		Call(cb => HttpUtil.Instance.SubmissionScoretest(me, "CN", "Ann", 0, 0, cb));
 		Assert.Contains("\"status\":\"success\"", Call(cb => HttpUtil.Instance.GetUserFormImei(me, cb)).text);
 		Assert.Equal("Ann", UserOf(me).name);
+		Assert.Equal(40, UserOf(me).score);
 		LocalDataPrefs.Country = string.Empty;
 	}
 
