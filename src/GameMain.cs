@@ -55,6 +55,10 @@ public class GameMain : MonoBehaviour
 		});
 		HttpUtil.Instance.GetUser((HttpError code, string strjson) =>
 		{
+			if (code == HttpError.success)
+			{
+				EventUtil.Instance.RefreNameEvent();
+			}
 		}, true);
 		HttpUtil.Instance.getCountryName((string country) =>
 		{

@@ -149,7 +149,8 @@ namespace UnityEngine
             if (w is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame) return false;
             if (w is WaitForSeconds s) return Time.time >= c.waitStart + s.seconds;
-            if (w is WWW www) return www.isDone;
+            // As in Unity, a routine that yielded a request goes on in a later frame, never the one it yielded in.
+            if (w is WWW www) return www.isDone && c.waitFrame < Time.frameCount;
             return c.waitFrame < Time.frameCount;
         }
 

@@ -40,7 +40,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void StartAsksTheServerForItsPlayerOpensTheTaskListAndKeepsMusicOff()
+	public void StartAsksTheServerForItsPlayerShowsItsNameOpensTheTaskListAndKeepsMusicOff()
 	{
 		using (HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + port) }))
 		{
@@ -53,9 +53,7 @@ public class StartTests : IDisposable
 		Assert.InRange(Tool.currentTimeMillsHttp() - Tool.currentTimeMillis(), -5000, 5000);
 		HttpTests.Until(() => LocalDataPrefs.getUser() != null);
 		Assert.Equal("Bob", LocalDataPrefs.getName());
-		Assert.Null(NGUIHost.Find(Ui.Bar + "nameobj"));
-		// The title bar shows the player the server knows when it is next set up.
-		NGUIHost.Find(Ui.List + "PageTitle").GetComponent<PageTitle>().initData(null);
+		// The title bar, open before the answer came, shows the player the server knows.
 		Assert.Equal("Bob", Ui.Text(Ui.Bar + "nameobj/labname"));
 		Assert.Equal("100", Ui.Text(Ui.Bar + "moneyobj/labmoney"));
 		AudioSource music = GameMain.instance.GetComponent<AudioSource>();
