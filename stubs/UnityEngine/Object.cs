@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -163,6 +164,9 @@ namespace UnityEngine
                 {
                     Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
                     copy.go = clone;
+                    // The values a prefab description gives the fields go with each copy.
+                    foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                        if (f.FieldType.IsValueType || f.FieldType == typeof(string)) f.SetValue(copy, f.GetValue(c));
                     clone.components.Add(copy);
                 }
             if (parent != null) clone.SetParentInternal(parent);

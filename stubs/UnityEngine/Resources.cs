@@ -3,12 +3,15 @@
 // resource gives null, as in Unity.
 //
 // A prefab description has one line per object: "path = Type, Type" (the root's path is "."),
-// where the types are component class names; a line holding only a path makes an object with no
+// where the types are component class names, each optionally followed by the values the prefab
+// gives its fields ("UIGrid cellHeight=280"); a line holding only a path makes an object with no
 // component. Parents are made before their children.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -42,12 +45,20 @@ namespace UnityEngine
             {
                 string line = raw.Trim();
                 if (line.Length == 0) continue;
-                string[] parts = line.Split('=');
+                string[] parts = line.Split(new[] { '=' }, 2);
                 string path = parts[0].Trim();
                 GameObject go = path == "." ? root : MakePath(root, path);
                 if (parts.Length > 1)
-                    foreach (string typeName in parts[1].Split(','))
-                        go.AddComponent(FindType(typeName.Trim()));
+                    foreach (string entry in parts[1].Split(','))
+                    {
+                        string[] words = entry.Trim().Split(' ');
+                        Component c = go.AddComponent(FindType(words[0]));
+                        foreach (string[] field in words.Skip(1).Select(w => w.Split('=')))
+                        {
+                            FieldInfo f = c.GetType().GetField(field[0]);
+                            f.SetValue(c, Convert.ChangeType(field[1], f.FieldType, CultureInfo.InvariantCulture));
+                        }
+                    }
             }
             return root;
         }

@@ -55,7 +55,7 @@ public class TaskListTests
 	}
 
 	[Fact]
-	public void ClaimingTheFinishedRowPaysFliesToTheBarAndReplacesTheRow()
+	public void ClaimingTheFinishedRowPaysFliesToTheBarAndTheRowsCloseUp()
 	{
 		GameData g = Open();
 		Assert.Equal(Ui.Task(0), Ui.RowNames()[0]);
@@ -71,6 +71,13 @@ public class TaskListTests
 		Assert.Equal((200, 11f, 1), (g.getGold(), g.getEnergy(), g.getTaskPro(11).getValue()));
 		Assert.DoesNotContain(Ui.Task(0), Ui.RowNames());
 		Assert.Contains(Ui.Task(1), Ui.RowNames());
+		// The rows left stand one row height (280) apart in the grid's order, none over another.
+		List<float> ys = new List<float>();
+		for (int i = 0; i < Ui.RowNames().Count; i++)
+		{
+			ys.Add(NGUIHost.Find(Ui.Rows + "TaskItem[" + i + "]").transform.localPosition.y);
+		}
+		Assert.Equal(new[] { 0f, -280f, -560f, -840f }, ys);
 	}
 
 	[Fact]
