@@ -23,7 +23,7 @@ public class BossTests
 	}
 
 	[Fact]
-	public void Boss4MovesToAVortexAndSummonsItsShipsAroundIt()
+	public void Boss4MovesToAVortexAndSummonsLiveShipsAroundIt()
 	{
 		MainMap map = NewMap();
 		BuildBase boss = Add(map, 5, 5, BuildType.BuildBoss4, 30);
@@ -49,6 +49,10 @@ public class BossTests
 		List<BuildBase> ships = Of(map, BuildType.BuildBoss4Ship);
 		Assert.Equal(4, ships.Count);
 		Assert.All(ships, s => Assert.True(s.iszhaohuo && s.distanceToMaocell(vortex) is 1 or 2 && s.mapcell.getPirateBase() == s));
+		// They come alive with their table row's hp (5) and take a shot.
+		Assert.All(ships, s => Assert.Equal(5, s.PirateShipdata.hp));
+		ships[0].BeAttack(2, 0, null);
+		Assert.Equal(3, ships[0].PirateShipdata.hp);
 	}
 
 	[Theory]

@@ -49,7 +49,7 @@ public class TablesTests
 	public void TablesLoadTheirRowsAndLevelDataAnswersFromThem()
 	{
 		Sea.NewGame();
-		Assert.Equal(new[] { 3, 2, 3, 4, 7, 3, 3, 3, 7 }, new[] { BuffInfoDef.datas.Count, BuildDef.datas.Count, BuildInfoDef.datas.Count,
+		Assert.Equal(new[] { 3, 2, 11, 4, 7, 3, 3, 3, 7 }, new[] { BuffInfoDef.datas.Count, BuildDef.datas.Count, BuildInfoDef.datas.Count,
 			CaptainDef.datas.Count, TaskInfoDef.datas.Count, HeroDef.datas.Count, WeaponDef.datas.Count, ShipItemDef.datas.Count, SignInDef.datas.Count });
 		Assert.Equal("第二关", BuildDef.datas[1].name);
 		Assert.Equal(103, BuffInfoDef.datas[2].eventid);
