@@ -256,18 +256,23 @@ public partial class BuildBase : BaseObject
 	/// </summary>
 	public void dielogic(PageCallBack callback, bool isgunzero = false, bool isselfzhaohuo = false)
 	{
-		if (type == BuildType.BuildBarracks)
+		// A summon of boss 4 explodes first, with its own gunpowder as boss4Attack deals it; any other
+		// type goes on at once.
+		boss4ShipBoom(getGunpowder(), () =>
 		{
-			refreImg();
-		}
-		else
-		{
-			RemoveSelf();
-		}
-		if (callback != null)
-		{
-			callback();
-		}
+			if (type == BuildType.BuildBarracks)
+			{
+				refreImg();
+			}
+			else
+			{
+				RemoveSelf();
+			}
+			if (callback != null)
+			{
+				callback();
+			}
+		}, isselfzhaohuo);
 	}
 
 	/// <summary>

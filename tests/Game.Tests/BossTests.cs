@@ -76,23 +76,28 @@ public class BossTests
 	}
 
 	[Theory]
-	[InlineData(false, 5, true)]
+	[InlineData(false, 3, true)]
 	[InlineData(true, 0, false)]
-	public void ASummonedShipExplodesOnItsNeighbours(bool summonDies, int shipLoss, bool dizzy)
+	public void ASunkSummonExplodesOnItsNeighbours(bool ownFire, int shipLoss, bool dizzy)
 	{
 		MainMap map = NewMap();
 		ShipData ship = Ship(map, 20);
-		BuildBase summon = Add(map, 3, 2, BuildType.BuildBoss4Ship);
+		BuildBase summon = Add(map, 3, 2, BuildType.BuildBoss4Ship, 5);
 		BuildBase boss = Add(map, 2, 2, BuildType.BuildBoss4, 30);
 		BuildBase pirate = Add(map, 4, 2, BuildType.BuildPirate);
-		int done = 0;
-		Call(summon, "boss4ShipBoom", 5, (PageCallBack)(() => done++), summonDies);
-		Engine.Advance(0.3f);
-		Assert.Equal(summonDies ? 5 : 10, pirate.PirateShipdata.hp);
-		Assert.Equal(summonDies ? null : "Eff50_lifeboat2", summon.spineanieff.animation.state.GetCurrent(10)?.Animation.Name);
-		Engine.Advance(0.6f);
-		Assert.Equal(1, done);
-		Assert.Equal(5, pirate.PirateShipdata.hp);
+		if (ownFire)
+		{
+			summon.setzhaohuo(true, 1, 5);
+			Call(summon, "zhaohuoattlogic");
+		}
+		else
+		{
+			summon.BeAttack(5, 0, null);
+		}
+		Engine.Advance(2f);
+		Assert.DoesNotContain(summon, map.builds);
+		// The summon's gunpowder (3, its table row) hits the pirate beside it either way.
+		Assert.Equal(7, pirate.PirateShipdata.hp);
 		Assert.Equal(20 - shipLoss, ship.hp);
 		Assert.Equal(dizzy, boss.isDizziness);
 		Assert.Equal(30, boss.PirateShipdata.hp);
