@@ -259,20 +259,19 @@ public class DataBase
         return tb;
     }
     /// <summary>
-    /// If the record passes isLegal, the last 16 bytes are cut off. If it fails, the whole file
-    /// comes back unchanged, so callers get data either way.
+    /// If the record passes isLegal, the trailing 16-byte hash (there only with anti on) is cut off.
+    /// If it fails, the whole file comes back unchanged, so callers get data either way.
     /// </summary>
     public byte[] getCrackedRec()
     {
         if (isLegal())
         {
             byte[] tb = getRec();
-            byte[] temp = new byte[tb.Length - 16];
-            Array.Copy(tb, 0, temp, 0, temp.Length);
             if (tb == null)
                 return null;
-            else
-                return temp;
+            byte[] temp = new byte[tb.Length - (anti ? 16 : 0)];
+            Array.Copy(tb, 0, temp, 0, temp.Length);
+            return temp;
         }
         else
         {
@@ -376,12 +375,12 @@ public class DataBase
         if (isLegal())
         {
             byte[] tb = getRec();
-            byte[] temp = new byte[tb.Length - 16];
-            Array.Copy(tb, 0, temp, 0, temp.Length);
             if (tb == null)
                 return null;
             else
             {
+                byte[] temp = new byte[tb.Length - (anti ? 16 : 0)];
+                Array.Copy(tb, 0, temp, 0, temp.Length);
                 JavaReader din = new JavaReader();
                 din.setBinaryReader(new BinaryReader(new MemoryStream(temp)));
                 return din;

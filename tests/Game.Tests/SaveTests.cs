@@ -51,6 +51,12 @@ public class SaveTests
 		b[3] ^= 1;
 		File.WriteAllBytes(SavePath("GameData1"), b);
 		Assert.False(db.isLegal());
+		// A record stored without the check has no hash to cut off.
+		DataBase plain = new DataBase(Statics.mainArchivePath, "Plain");
+		plain.putInt(7);
+		plain.storeRec();
+		Assert.Equal(4, plain.getCrackedRec().Length);
+		Assert.Equal(7, plain.getCrackedInputStream().readInt());
 	}
 
 	[Fact]
