@@ -246,7 +246,7 @@ public class LocalDataPrefs
     {
 		if(value.getValue()<=0)
 		{
-			gameData.Gold=new AntiCrackNum(0);
+			return;
 		}
         gameData.Gold.addValue(value.getValue() * -1);
         if (isrefreevent)

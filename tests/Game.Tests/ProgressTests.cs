@@ -17,9 +17,10 @@ public class ProgressTests
 		Assert.Equal(125, LocalDataPrefs.getGlod());
 		Assert.Equal(2, events);
 		Assert.Equal(125, Sea.Restart().getGold());
-		// Spending nothing empties the purse.
+		// Spending nothing or less leaves the purse as it was.
 		LocalDataPrefs.SubGold(new AntiCrackNum(0));
-		Assert.Equal(0, LocalDataPrefs.getGlod());
+		LocalDataPrefs.SubGold(new AntiCrackNum(-5));
+		Assert.Equal(125, LocalDataPrefs.getGlod());
 		// The uploads' runner: a callback waits for the next frame.
 		int ran = 0;
 		GameMain.instance.StartCoroutinenext(() => ran++);
