@@ -426,7 +426,7 @@ herobean.isbuy=true;
     /// </summary>
     /// <returns><c>true</c>, if new weapon was haved, <c>false</c> otherwise.</returns>
     public bool isHaveNewWeapon() {
-        return listnewweapons.Count < listShipItem.Count;
+        return listnewweapons.Count < ListWeaponItem.Count;
     }
     /// <summary>
     /// 获得当前船长的类型

@@ -98,6 +98,12 @@ public class ProgressTests
 		g.refreNewhero();
 		Assert.Equal(new[] { 0, 0, 0 }, news());
 		Assert.False(g.isNewHero(2));
+		// A weapon is new until it is looked at; the starter one never is.
+		Assert.False(g.userbean.isHaveNewWeapon());
+		string uid = g.userbean.addWeaponItem(2);
+		Assert.True(g.userbean.isHaveNewWeapon());
+		Assert.True(g.userbean.isnewweapon(uid));
+		Assert.False(g.userbean.isHaveNewWeapon());
 	}
 
 	[Fact]
