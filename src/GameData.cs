@@ -595,6 +595,7 @@ public class GameData : SerializableBean
 		if (this.Energy.getIntValue() > LevelData.getMaxEnergy())
 		{
 			this.Energy.subValue(1f);
+			this.Save(false, 0);
 			return;
 		}
 		this.setStarttime(Tool.currentTimeMillsHttp());
