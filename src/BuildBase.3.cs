@@ -317,13 +317,12 @@ public partial class BuildBase : BaseObject
              {
                  MapCell randomMapCell = null;
                  randomMapCell = getRandomMapCellofVortex();
+                 // With no vortex cell the boss stays where it is.
                  if (randomMapCell != null)
                  {
                      setMapCell(randomMapCell, () => { });
+                     transform.localPosition = randomMapCell.transform.localPosition;
                  }
-                 // This line runs even when no vortex cell was found, so randomMapCell must be
-                 // non-null here.
-                 transform.localPosition = randomMapCell.transform.localPosition;
                  setBossState(0, imgdir, () =>
                  {
                  });
@@ -354,15 +353,15 @@ public partial class BuildBase : BaseObject
              if (randomMapCell != null)
              {
                  setMapCell(randomMapCell, () => { });
+                 transform.localPosition = randomMapCell.transform.localPosition;
              }
-             transform.localPosition = randomMapCell.transform.localPosition;
              setBossState(0, imgdir, () =>
              {
              });
              // The Spine object is hidden at scale zero while the camera moves to the new cell,
              // then shown again with animation 14.
              bossspineani.transform.localScale = Vector3.zero;
-             mainMap.refreMapLocalAni(randomMapCell.transform.localPosition, () =>
+             mainMap.refreMapLocalAni(transform.localPosition, () =>
              {
                  string spinename1 = getboss4spinename(14, bossattdir);
                  setSpineAni(bossspineani, spinename1, false);

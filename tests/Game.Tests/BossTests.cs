@@ -53,6 +53,18 @@ public class BossTests
 		Assert.All(ships, s => Assert.Equal(5, s.PirateShipdata.hp));
 		ships[0].BeAttack(2, 0, null);
 		Assert.Equal(3, ships[0].PirateShipdata.hp);
+		// With no vortex on the map it stays on its cell and still ends its turn, camera or not.
+		foreach (bool camera in new[] { true, false })
+		{
+			MainMap bare = NewMap();
+			BuildBase still = Add(bare, 5, 5, BuildType.BuildBoss4, 30);
+			still.boss4ismove = true;
+			int ended = 0;
+			still.boss4Callback(() => ended++, camera);
+			Engine.Advance(6f);
+			Assert.Equal(1, ended);
+			Assert.Same(bare.getMapCellofXY(5, 5), still.mapcell);
+		}
 	}
 
 	[Theory]
