@@ -125,9 +125,7 @@ public partial class BuildBase : BaseObject
 	}
 
 	/// <summary>
-	/// When isfood is false the callback is registered twice, once at 1.3 s here and once at 1.3 s
-	/// below, so callers on that path get two invocations. When isfood is true it fires once, at
-	/// 1.7 s.
+	/// The callback fires once: at 1.3 s when isfood is false, at 1.7 s when it is true.
 	/// </summary>
 	public void SharkAni(PageCallBack callback, bool isfood)
 	{
@@ -152,14 +150,17 @@ public partial class BuildBase : BaseObject
 		}
 
 		// Started on GameMain rather than on this object, so the delay still completes if this
-		// building is deactivated or removed meanwhile.
-		GameMain.instance.StartCoroutine(DelayTimeRun(new PageCallBack(() =>
+		// building is deactivated or removed meanwhile; the other path has its own delay above.
+		if (isfood)
 		{
-			if (callback != null)
+			GameMain.instance.StartCoroutine(DelayTimeRun(new PageCallBack(() =>
 			{
-				callback();
-			}
-		}), randomtime));
+				if (callback != null)
+				{
+					callback();
+				}
+			}), randomtime));
+		}
 	}
 
 
@@ -365,7 +366,7 @@ public partial class BuildBase : BaseObject
 				MapCell m = mainMap.getMapCellofXY(x, y);
 				if (m != null)
 				{
-					m.setPinkCellAttack(true, type);
+					m.setPinkCellAttack(false, type);
 				}
 			}
 

@@ -45,6 +45,9 @@ public class BuildingTests
 		Assert.False(pirate.isDizziness);
 		Assert.Null(wreck.mapcell);
 		Assert.Same(wreck, cell.getwreckageBase());
+		// An electric part of boss 3 leaves the cell it faces unmarked.
+		Add(map, 3, 3, BuildType.BuildBoss3_up).Clear();
+		Assert.False(map.getMapCellofXY(2, 3).ispinkattack);
 	}
 
 	[Fact]
@@ -124,12 +127,12 @@ public class BuildingTests
 		b.bombAni(() => calls.Add("bomb"));
 		b.SharkAni(() => calls.Add("spear"), false);
 		Engine.Advance(1.4f);
-		Assert.Equal(new[] { "bomb0", "bomb", "life", "spear", "spear" }, calls);
+		Assert.Equal(new[] { "bomb0", "bomb", "life", "spear" }, calls);
 		b.startBuildWaveAni(3, true);
 		Assert.Equal("Eff85_Spindrift1_4", Playing(b.spineanieff, 12));
 		b.LifeboatAniBlastAni(() => calls.Add("blast"));
 		Engine.Advance(0.8f);
-		Assert.Equal("blast", calls[5]);
+		Assert.Equal("blast", calls[4]);
 		Assert.DoesNotContain(b, map.builds);
 	}
 
