@@ -239,8 +239,8 @@ public class PageTaskLists : PageBase
 
     /// <summary>
     /// The claimed row slides out to the left. If another step of the same type is claimable, a new
-    /// row slides in from the right to take its place. Otherwise the next unclaimed step is added
-    /// at the top, and the rows below the removed one move up by one row height of 280.
+    /// row slides in from the right to take its place. Otherwise the rows below the removed one
+    /// move up by one row height of 280, and the next unclaimed step is added at the bottom.
     /// </summary>
     public void refreTask(TaskItem taskitem, TaskInfoDefBean taskbean, PageCallBack callback)
     {
@@ -294,10 +294,10 @@ public class PageTaskLists : PageBase
                 {
                     TaskItem tasknew = Prefabs.addObj(uigrid.gameObject, Prefabs.TaskItem).GetComponent<TaskItem>();
                     tasknew.setdata(this, newtaskInfo1, tpro, curTpro);
-                    // Once this insert at 0 is done, every following row shifts one place later,
-                    // so the loop below uses the pre-insert index on shifted positions.
-                    listTaskItems.Insert(0, tasknew);
-                    tasknew.transform.localPosition = new Vector3(0, posy);
+                    // Added last, one row below the last one, so the loop below moves it up into
+                    // the last row's place, as it moves the rows after the removed one.
+                    listTaskItems.Add(tasknew);
+                    tasknew.transform.localPosition = new Vector3(0, posy - 280);
                    
                 }
                 

@@ -34,6 +34,17 @@ static class Ui
 		return names;
 	}
 
+	/// <summary>The rows' heights, in the grid's order.</summary>
+	public static List<float> RowYs()
+	{
+		List<float> ys = new List<float>();
+		for (int i = 0; i < RowNames().Count; i++)
+		{
+			ys.Add(NGUIHost.Find(Rows + "TaskItem[" + i + "]").transform.localPosition.y);
+		}
+		return ys;
+	}
+
 	/// <summary>The text of the table's task row i.</summary>
 	public static string Task(int i)
 	{
@@ -72,12 +83,7 @@ public class TaskListTests
 		Assert.DoesNotContain(Ui.Task(0), Ui.RowNames());
 		Assert.Contains(Ui.Task(1), Ui.RowNames());
 		// The rows left stand one row height (280) apart in the grid's order, none over another.
-		List<float> ys = new List<float>();
-		for (int i = 0; i < Ui.RowNames().Count; i++)
-		{
-			ys.Add(NGUIHost.Find(Ui.Rows + "TaskItem[" + i + "]").transform.localPosition.y);
-		}
-		Assert.Equal(new[] { 0f, -280f, -560f, -840f }, ys);
+		Assert.Equal(new[] { 0f, -280f, -560f, -840f }, Ui.RowYs());
 	}
 
 	[Fact]
@@ -98,6 +104,13 @@ public class TaskListTests
 		Engine.Advance(2f);
 		Assert.Equal((100, 10f), (g.getGold(), g.getEnergy()));
 		Assert.Equal(Ui.Task(4), Ui.RowNames()[3]);
+		// Ship level 1's next step goes to the bottom; ports, above it, then closes up over it.
+		Ui.Click(Ui.Rows + "TaskItem[1]/btnfinish");
+		Engine.Advance(3f);
+		Ui.Click(Ui.Rows + "TaskItem[0]/btnfinish");
+		Engine.Advance(3f);
+		Assert.Equal(new[] { Ui.Task(5), Ui.Task(4), Ui.Task(1), Ui.Task(3) }, Ui.RowNames());
+		Assert.Equal(new[] { 0f, -280f, -560f, -840f }, Ui.RowYs());
 
 		Assert.True(Ui.Click(Ui.List + "page/btnback"));
 		Engine.Advance(0.6f);
