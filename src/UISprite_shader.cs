@@ -11,6 +11,7 @@ public class UISprite_shader : UISprite {
 	public float mTimeInteval = 3.0f;
 	private float mUvAdd;
 	private bool mIsPlaying;
+	private UIWidget.OnRenderCallback mFlowRender;
 
 
 	public override Material material {
@@ -70,7 +71,9 @@ public class UISprite_shader : UISprite {
 		GrayMaterial.SetFloat ("_XOffset", sXOffset);
 		GrayMaterial.SetFloat ("_YOffset", sYOffset);
 
-		this.onRender += delegate (  Material mater)
+		// One sweep at a time: a second call replaces the first one's callback.
+		this.onRender -= mFlowRender;
+		mFlowRender = delegate (  Material mater)
 		{
 
 			if (mIsPlaying) {
@@ -92,6 +95,7 @@ public class UISprite_shader : UISprite {
 
 		
 		};
+		this.onRender += mFlowRender;
 		
 		RefreshPanel (this.gameObject);
 		PlayOnceAgain ();
@@ -145,7 +149,9 @@ public class UISprite_shader : UISprite {
 	
 	public void SetNormal()
 	{
-		// With no override, the getter falls back to the normal sprite or atlas material.
+		// With no override, the getter falls back to the normal sprite or atlas material, and the
+		// flow light's callback, which writes to the override, goes with it.
+		this.onRender -= mFlowRender;
 		GrayMaterial = null;
 		RefreshPanel (this.gameObject);
 	}

@@ -139,5 +139,9 @@ public class EffectsTests
 		Engine.Advance(0.6f, 0.1f);
 		Assert.Equal(1f, m.GetFloat("_IsOpenFlowLight"));
 		Assert.InRange(m.GetFloat("_FlowLightOffset"), 0.02f, 0.2f);
+		// Back to normal, the sprite draws on without the sweep.
+		s.SetEnabled(true);
+		Engine.Frame(0.1f);
+		Assert.NotEqual("Custom/TransparentMaskFlow", s.material.shader.name);
 	}
 }
