@@ -133,7 +133,7 @@ using UnityEngine;
 		}
 
 		/// <summary>
-		/// Destroys every queued notice but leaves them in the list.
+		/// Destroys every queued notice and empties the list, so the next one plays at once.
 		/// </summary>
 		public static void clearSupplyTip()
 		{
@@ -141,6 +141,7 @@ using UnityEngine;
 			{
 				SupplyTipBuff.listSupplyTip[i].DestroyEx();
 			}
+			SupplyTipBuff.listSupplyTip.Clear();
 		}
 
 		public void settype(int type)

@@ -169,5 +169,10 @@ public class BuildingTests
 		Assert.False(second.gameObject.activeSelf);
 		Engine.Advance(5f);
 		Assert.Equal(-1 - 10 + 1, map.getMainShip().shipData.vigour);
+		// Once the notices are cleared, the next one plays at once.
+		SupplyTipBuff.showTip(1, map, 0);
+		SupplyTipBuff.showTip(3, map, 0);
+		SupplyTipBuff.clearSupplyTip();
+		Assert.True(SupplyTipBuff.showTip(3, map, 0).gameObject.activeSelf);
 	}
 }
