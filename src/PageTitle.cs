@@ -440,13 +440,11 @@ public class PageTitle : BaseObject
                     };
 
                     ImgPrefabs tmp1 = Prefabs.addObj(gameObject, Prefabs.Imgprefabs).GetComponent<ImgPrefabs>();
-                    // The second icon checks only type 3 for the cup, so type 6 shows the energy
-                    // sprite here.
                     if (type == 0)
                     {
                         tmp1.setimg("money");
                     }
-                    else if (type == 3)
+                    else if (type == 3 || type == 6)
                     {
                         tmp1.setimg("cup");
                     }
@@ -556,8 +554,7 @@ public class PageTitle : BaseObject
 
     public void refrevip()
     {
-        // Turning VIP off shows the bar again, but labenergy stays hidden if an earlier VIP call
-        // deactivated it.
+        // Turning VIP off shows the bar and its label again.
         if (LocalDataPrefs.gameData.isvip)
         {
             energyobj.gameObject.SetActive(false);
@@ -566,6 +563,7 @@ public class PageTitle : BaseObject
         else
         {
             energyobj.gameObject.SetActive(true);
+            labenergy.gameObject.SetActive(true);
         }
     }
 }

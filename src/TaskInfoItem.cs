@@ -31,9 +31,8 @@ public class TaskInfoItem : BaseObject
 		int hashCode = type.GetHashCode();
 		int num = LocalDataPrefs.gameData.getTaskPro(leveid, hashCode);
 		int taskSum = Data.getTaskSum(leveid, hashCode);
-		// Progress above the total is capped at the total and turns the texts green. When progress
-		// exactly equals the total, the tick shows but the colour is left unchanged.
-		if (num > taskSum)
+		// Progress at or above the total is capped at the total and turns the texts green.
+		if (num >= taskSum)
 		{
 			num = taskSum;
 			this.labpro.color = Color.green;

@@ -159,7 +159,7 @@ public class TaskListTests
 
 	[Theory]
 	[InlineData(3, "3/10", false, false)]
-	[InlineData(10, "10/10", false, true)]
+	[InlineData(10, "10/10", true, true)]
 	[InlineData(12, "10/10", true, true)]
 	public void TaskInfoItemShowsDoneOverTotalGreenAndTickedWhenComplete(int done, string text, bool green, bool ticked)
 	{
