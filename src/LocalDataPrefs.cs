@@ -466,6 +466,7 @@ public class LocalDataPrefs
 		if(user!=null)
 		{
 			callback(0);
+			return;
 		}
         HttpUtil.Instance.GetUser(delegate(HttpError code, string strjson){     
 			if(code == HttpError.success)

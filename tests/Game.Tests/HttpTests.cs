@@ -189,6 +189,12 @@ public class HttpTests : IDisposable
 		g.Gold = new AntiCrackNum(5);
 		Call(cb => HttpUtil.Instance.GetUser(cb, true));
 		Assert.Equal(5, Sea.Restart().getGold());
+		// With the player known, getUserToHttp answers at once and asks no more.
+		List<int> answers = new List<int>();
+		LocalDataPrefs.setUser(new User());
+		LocalDataPrefs.getUserToHttp(c => answers.Add(c));
+		Call(cb => HttpUtil.Instance.GetUser(cb, false));
+		Assert.Equal(new[] { 0 }, answers);
 	}
 
 	/// <summary>The save the game uploads after a flag has changed it no longer holds the flag.</summary>
