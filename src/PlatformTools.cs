@@ -19,7 +19,7 @@ public class PlatformTools
 
         byte[] imagebytes = tex.EncodeToPNG();
         tex.Compress(false);
-        string imgPath = Application.dataPath+"/screencapture"+Tool.currentTimeMillis()+".png";
+        string imgPath = Application.persistentDataPath+"/screencapture"+Tool.currentTimeMillis()+".png";
         Debug.Log("imgPath===="+imgPath);
         File.WriteAllBytes(imgPath,imagebytes);
 
@@ -184,6 +184,7 @@ public class PlatformTools
     {
         Texture2D tt = new Texture2D(width, height, TextureFormat.DXT1, false);
         tt.LoadRawTextureData(imgBytes);
+        tt.Apply();
         texture_HeadIcon.mainTexture = tt;
     }
 
@@ -289,6 +290,10 @@ public class PlatformTools
 			bytes = textAsset.bytes;
 		}
 		Debug.Log("getDataInputStream=== "+path+"   "+(bytes==null));
+		if(bytes==null)
+		{
+			return null;
+		}
 		MemoryStream buf=new MemoryStream(bytes);
 		JavaReader jr = new JavaReader ();
 		jr.setBinaryReader (new BinaryReader (buf));
@@ -327,7 +332,7 @@ public class PlatformTools
     public static void addObjTopObj(GameObject topObj,GameObject baseObj)
     {
         int height = getPanelMaxDeath(baseObj);
-        orderPanelDeath(topObj, height);
+        orderPanelDeath(topObj, height + 1);
     }
     //获得object 内部的最高的高度
     public static int getPanelMaxDeath(GameObject obj)

@@ -45,6 +45,8 @@ namespace UnityEngine
         }
 
         public void Compress(bool highQuality) { }
+        /// <summary>Nothing is drawn, so there is no upload to make.</summary>
+        public void Apply() { }
         public void LoadRawTextureData(byte[] data) { pixels = (byte[])data.Clone(); }
         public byte[] GetRawTextureData() { return pixels; }
 

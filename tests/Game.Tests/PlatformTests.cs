@@ -72,7 +72,7 @@ public class PlatformTests
 		Assert.Equal(int.MinValue, PlatformTools.getPanelMaxDeath(new GameObject("none")));
 
 		PlatformTools.addObjTopObj(top, baseObj);
-		Assert.Equal(new[] { 9, 10, 11, 12 }, new[] { c.depth, a.depth, top.GetComponent<UIPanel>().depth, b.depth });
+		Assert.Equal(new[] { 10, 11, 12, 13 }, new[] { c.depth, a.depth, top.GetComponent<UIPanel>().depth, b.depth });
 
 		GameObject noPanel = new GameObject("plain");
 		UIPanel inside = Panel(noPanel, "inside", 4);
@@ -202,7 +202,7 @@ public class PlatformTests
 		string png = log[0].Substring("imgPath====".Length);
 		byte[] bytes = File.ReadAllBytes(png);
 		File.Delete(png);
-		Assert.StartsWith(Application.dataPath + "/screencapture", png);
+		Assert.StartsWith(Application.persistentDataPath + "/screencapture", png);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, bytes[0..4]);
 		Assert.Equal(new byte[] { 0, 0, 0, 6, 0, 0, 0, 4 }, bytes[16..24]);
 		Assert.Equal((6, 4), (((Texture2D)shot).width, ((Texture2D)shot).height));
