@@ -20,7 +20,7 @@ public class FileTool
 
 			string directory = Path.GetDirectoryName (filePath);
 
-			if (!Directory.Exists (directory)) {
+			if (directory != string.Empty && !Directory.Exists (directory)) {
 
 				Directory.CreateDirectory (directory);
 			}

@@ -76,7 +76,7 @@ public class HttpUtil
 					string savepath = getFileDir () + Statics.CountryPath + country + ".gif";
 					callback (HttpError.success, savepath);
 				}
-			} else {
+			} else if (callback != null) {
 				string savepath = getFileDir () + Statics.CountryPath + country + ".gif";
 				callback (HttpError.fail, savepath);
 				

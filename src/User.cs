@@ -31,7 +31,7 @@ public class User
 	public string getmessage ()
 	{
 		string messagestr = string.Empty;
-		if (message.IndexOf ("@#nornebex#@") > 0) {
+		if (message.IndexOf ("@#nornebex#@") >= 0) {
 			int index = message.IndexOf ("@#nornebex#@");
 			messagestr = message.Substring (0, index);
 		} else {
