@@ -416,7 +416,7 @@ public partial class BuildBase : BaseObject
                 // For a floater the timber is divided by the hero bonus, and for wreckage it is
                 // multiplied; both are clamped to at least 1, e.g. 5 timber with bonus 2 gives 2
                 // for a floater and 10 for wreckage.
-                trueTimer = (int)((float)(trueTimer) / (float)(herohp));
+                trueTimer = (int)((float)trueTimer / herohp);
                 if (trueTimer <= 0)
                 {
                     trueTimer = 1;
@@ -424,7 +424,7 @@ public partial class BuildBase : BaseObject
             }
             else if (type == BuildType.BuildWreckage)
             {
-                trueTimer =(int)( (float)(trueTimer) * (float)(herohp));
+                trueTimer = (int)((float)trueTimer * herohp);
                 if (trueTimer <= 0)
                 {
                     trueTimer = 1;

@@ -213,19 +213,19 @@ public class GameData : SerializableBean
 
 	public bool isUnlockItems(Materials type)
 	{
-		bool flag = false;
+		bool isunlock = false;
 		for (int i = 0; i < this.listUnlockItems.Count; i++)
 		{
 			if (type.GetHashCode() == this.listUnlockItems[i])
 			{
-				flag = true;
+				isunlock = true;
 			}
 		}
-		if (!flag)
+		if (!isunlock)
 		{
 			this.listUnlockItems.Add(type.GetHashCode());
 		}
-		return flag;
+		return isunlock;
 	}
 
 	public void Save(bool isupdate, int index)
@@ -284,12 +284,12 @@ public class GameData : SerializableBean
 
 	public int getAPValue()
 	{
-		int num = 0;
+		int ap = 0;
 		for (int i = 0; i < this.listTaskInfos.Count; i++)
 		{
-			num += this.listTaskInfos[i].getap();
+			ap += this.listTaskInfos[i].getap();
 		}
-		return num;
+		return ap;
 	}
 
 	public int getPrizeBeanNum(int id)
@@ -308,20 +308,20 @@ public class GameData : SerializableBean
 	{
 		for (int i = 0; i < this.listItems.Count; i++)
 		{
-			int num2 = 0;
+			int itemid = 0;
 			if (type == Materials.meat)
 			{
-				num2 = 0;
+				itemid = 0;
 			}
 			else if (type == Materials.rum)
 			{
-				num2 = 1;
+				itemid = 1;
 			}
 			else if (type == Materials.fish)
 			{
-				num2 = 2;
+				itemid = 2;
 			}
-			if (this.listItems[i].id == num2)
+			if (this.listItems[i].id == itemid)
 			{
 				this.listItems[i].num = num;
 				this.Save(false, 0);
@@ -362,16 +362,16 @@ public class GameData : SerializableBean
 
 	public void EndGuide(int gid)
 	{
-		bool flag = false;
+		bool isended = false;
 		for (int i = 0; i < this.guids.Count; i++)
 		{
 			if (this.guids[i] == gid)
 			{
-				flag = true;
+				isended = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!isended)
 		{
 			this.guids.Add(gid);
 		}
@@ -677,78 +677,78 @@ public class GameData : SerializableBean
 	public int getPortLevelid()
 	{
 		List<int> portTypes = LevelData.getPortTypes(100);
-		int num = 1;
-		int num2 = 1;
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
+		int stopcount = 1;
+		int levelid = 1;
+		List<int> portlevelids = new List<int>();
+		List<int> portstopcounts = new List<int>();
 		for (int i = 0; i < portTypes.Count - 5; i++)
 		{
 			if (i == 0)
 			{
-				list.Add(num2);
-				list2.Add(num);
+				portlevelids.Add(levelid);
+				portstopcounts.Add(stopcount);
 			}
 			if (i <= this.curPortIndex)
 			{
 				if (i + 1 < portTypes.Count && portTypes[i + 1] == 2)
 				{
-					num2++;
+					levelid++;
 				}
 				if (portTypes[i] == 1 || portTypes[i] == 2)
 				{
-					num2++;
-					num++;
+					levelid++;
+					stopcount++;
 				}
 				if (portTypes[i] == 2)
 				{
-					list.Add(num2);
-					list2.Add(num);
+					portlevelids.Add(levelid);
+					portstopcounts.Add(stopcount);
 				}
 			}
 		}
-		return num2;
+		return levelid;
 	}
 
-	public void setCurPortIndex(int protnum)
+	public void setCurPortIndex(int portindex)
 	{
-		if (this.curPortIndex < protnum)
+		if (this.curPortIndex < portindex)
 		{
-			this.curPortIndex = protnum;
+			this.curPortIndex = portindex;
 			List<int> portTypes = LevelData.getPortTypes(100);
 			if (Statics.isHight)
 			{
-				protnum = portTypes.Count;
+				portindex = portTypes.Count;
 			}
-			int num = 1;
-			int num2 = 1;
-			List<int> list = new List<int>();
-			List<int> list2 = new List<int>();
+			int stopcount = 1;
+			int levelid = 1;
+			List<int> portlevelids = new List<int>();
+			List<int> portstopcounts = new List<int>();
 			for (int i = 0; i < portTypes.Count - 5; i++)
 			{
 				if (i == 0)
 				{
-					list.Add(num2);
-					list2.Add(num);
+					portlevelids.Add(levelid);
+					portstopcounts.Add(stopcount);
 				}
-				if (i <= protnum)
+				if (i <= portindex)
 				{
 					if (i + 1 < portTypes.Count && portTypes[i + 1] == 2)
 					{
-						num2++;
+						levelid++;
 					}
 					if (portTypes[i] == 1 || portTypes[i] == 2)
 					{
-						num2++;
-						num++;
+						levelid++;
+						stopcount++;
 					}
 					if (portTypes[i] == 2)
 					{
-						list.Add(num2);
-						list2.Add(num);
+						portlevelids.Add(levelid);
+						portstopcounts.Add(stopcount);
 					}
 				}
 			}
-			this.PortNum = list.Count;
+			this.PortNum = portlevelids.Count;
 			this.Save(false, 0);
 		}
 	}
@@ -1038,8 +1038,7 @@ public class GameData : SerializableBean
 
 	public string getUserDataBytes()
 	{
-		string text = Tool.bytestostring(this.getData());
-		return text;
+		return Tool.bytestostring(this.getData());
 	}
 
 	public void setByteData(string strbyte)
@@ -1061,12 +1060,12 @@ public class GameData : SerializableBean
 	public bool signIn()
 	{
 		DateTime dataTime = new Date(Tool.currentTimeMillsHttp()).dataTime;
-		int num = dataTime.Year * 1000 + dataTime.DayOfYear;
-		if (!this.SignIns.Contains(num))
+		int day = dataTime.Year * 1000 + dataTime.DayOfYear;
+		if (!this.SignIns.Contains(day))
 		{
 			this.signdayssum++;
 			this.signdays = this.signdayssum % SignInDef.datas.Count;
-			this.SignIns.Add(num);
+			this.SignIns.Add(day);
 			this.Save(true, 2);
 			return true;
 		}

@@ -60,7 +60,7 @@ public class waves : BaseObject {
         //这里将宽度刷新成1513的整数倍
         int imgw = 1513;
         // Rounds the width up to a multiple of 1513, e.g. 2000 becomes 3026.
-        w = Mathf.CeilToInt((float)w / (float)imgw) * imgw;
+        w = Mathf.CeilToInt((float)w / imgw) * imgw;
         scale = s;
         img1.transform.localScale = s;
         img2.transform.localScale = s;
