@@ -673,29 +673,29 @@ public partial class BuildBase : BaseObject
             // ii is copied so each delayed lambda keeps its own index, which picks the icon: 0
             // food, 1 water, 2 gun, 3 timber.
             int ii = i;
-            int num = lists[ii];
-            if (num > 0)
+            int amount = lists[ii];
+            if (amount > 0)
             {
                 GameMain.instance.StartCoroutine(DelayTimeRun(
               () =>
               {
                   HpEffect heobj = Prefabs.addObj(gameObject, Prefabs.HpEffect).GetComponent<HpEffect>();
-                  heobj.setLab(num, img.depth + 1, "W");
+                  heobj.setLab(amount, img.depth + 1, "W");
                   if (ii == 0)
                   {
-                      heobj.setFoodImg(num);
+                      heobj.setFoodImg(amount);
                   }
                   else if (ii == 1)
                   {
-                      heobj.setWaterImg(num);
+                      heobj.setWaterImg(amount);
                   }
                   else if (ii == 2)
                   {
-                      heobj.setGunImg(num);
+                      heobj.setGunImg(amount);
                   }
                   else if (ii == 3)
                   {
-                      heobj.setTimerImg(num);
+                      heobj.setTimerImg(amount);
                   }
                   heobj.transform.localPosition = pos;
                   heobj.startAni(pos, 0.5f);

@@ -57,7 +57,7 @@ public partial class BuildBase : BaseObject
 		// fires the caller's callback and the map refresh once, after the last Click reports back.
 		// If any Click never calls back, nothing after it runs.
 		int count = aress.Count;
-		int num = 0;
+		int clicked = 0;
 
 		print("疾风---------------count" + count);
 		if (count > 0)
@@ -66,9 +66,9 @@ public partial class BuildBase : BaseObject
 			{
 				aress[i].Click(new PageCallBack(() =>
 				{
-					num++;
-					print("疾风---------------num" + num);
-					if (num >= count)
+					clicked++;
+					print("疾风---------------num" + clicked);
+					if (clicked >= count)
 					{
 						if (callback != null)
 						{
@@ -306,11 +306,11 @@ public partial class BuildBase : BaseObject
 
 	public void getvalue()
 	{
-		int num = 1;
+		int water = 1;
 
 		if (type == BuildType.Buildland)
 		{
-			num = materialsBean.water;
+			water = materialsBean.water;
 		}
 	}
 
@@ -742,23 +742,23 @@ public partial class BuildBase : BaseObject
 	//获取炮弹数
 	int getGunpowder()
 	{
-		int num = 0;
+		int attack = 0;
 		if (type == BuildType.BuildBarracks)
 		{
-			num = getBuildBaseAttack();
+			attack = getBuildBaseAttack();
 		}
 		else
 		{
-			num = PirateShipdata.getBaseAttack();
+			attack = PirateShipdata.getBaseAttack();
 		}
 
 		int heroattup = mainMap.getMainShip().shipData.getHeroAttup();
 
 		// The hero bonus is a percentage truncated to an int. Example: base 7 with a 30 bonus adds
 		// (int)2.1, giving 9.
-		num += (int) (heroattup / 100f * num);
+		attack += (int) (heroattup / 100f * attack);
 
-		return num;
+		return attack;
 	}
 
 	public int getBuildBaseAttack() //获取建筑攻击力

@@ -160,10 +160,10 @@ public class MusicPlayer : MonoBehaviour
 		this.clipList.Clear();
     }
 	
-	public static void setPlayering(bool flag)
+	public static void setPlayering(bool isplaying)
 	{
-        MusicPlayer.isPlayering = flag;
-		if(!flag&(MusicPlayer.getInstance()!=null))
+        MusicPlayer.isPlayering = isplaying;
+		if(!isplaying&(MusicPlayer.getInstance()!=null))
 		{
 			MusicPlayer.getInstance().Stop();
 		}
@@ -196,14 +196,14 @@ public class MusicPlayer : MonoBehaviour
     /// <summary>
     /// 设置音频输出
     /// </summary>
-    /// <param name="flag">属性</param>
+    /// <param name="parameter">属性</param>
     /// <param name="value">属性值</param>
-	public void setMixerValue(string flag, float value)
+	public void setMixerValue(string parameter, float value)
 	{
 		if (audioMixer != null)
 		{
-			// flag must name a parameter exposed on the mixer.
-			audioMixer.SetFloat(flag, value);
+			// parameter must be exposed on the mixer.
+			audioMixer.SetFloat(parameter, value);
 		}
 	}
 }

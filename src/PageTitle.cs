@@ -37,7 +37,7 @@ public class PageTitle : BaseObject
     UIButton btnedit;
 
     int count = 30;
-    int num = 0;
+    int frames = 0;
 
     private List<ImgPrefabs> listcatchs = new List<ImgPrefabs>();
 
@@ -252,9 +252,9 @@ public class PageTitle : BaseObject
 
             // This runs every frame. The label is rebuilt only every 30 frames, which is count, to
             // avoid redoing the text each frame.
-            num++;
+            frames++;
 
-            if (num % count == 0)
+            if (frames % count == 0)
             {
                 refreenergy();
             }
@@ -286,7 +286,7 @@ public class PageTitle : BaseObject
 
         //移动位置
         int count = 0;//所有数量
-        int num = 0;//移动次数
+        int moved = 0;//移动次数
         Vector3 movetopos = imgmonty.transform.localPosition;
         if (type == 0 || type == 3 || type == 6)
         {
@@ -364,8 +364,8 @@ public class PageTitle : BaseObject
                     // If the bar is inactive when the scatter ends, the icon is counted and
                     // dropped without flying, so the callback still fires.
                     if(!gameObject.activeInHierarchy){
-                        num++;
-                        if (num >= count && callback != null)
+                        moved++;
+                        if (moved >= count && callback != null)
                         {
                             callback();
                         }
@@ -380,8 +380,8 @@ public class PageTitle : BaseObject
                             var tween1 = DoTweenUtil.DOLocalMoveY(tmp.gameObject, movetopos.y, 0.5f);
                             tween2.onComplete += () =>
                             {
-                                num++;
-                                if (num >= count && callback != null)
+                                moved++;
+                                if (moved >= count && callback != null)
                                 {
                                     callback();
                                 }
@@ -404,7 +404,7 @@ public class PageTitle : BaseObject
             }
             for (int i = 0; i < countnum; i++)
             {
-                // count reaches its total before any coroutine runs, so num >= count is true only
+                // count reaches its total before any coroutine runs, so moved >= count is true only
                 // when the last counted icon lands.
                 count++;
                 GameMain.instance.StartCoroutine(DelayTimeRun(() =>
@@ -431,8 +431,8 @@ public class PageTitle : BaseObject
                     var tween1 = DoTweenUtil.DOLocalMoveY(tmp.gameObject, movetopos.y, time);
                     tween.onComplete += () =>
                     {
-                        num++;
-                        if (num >= count && callback != null)
+                        moved++;
+                        if (moved >= count && callback != null)
                         {
                             callback();
                         }

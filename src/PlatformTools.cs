@@ -373,12 +373,12 @@ public class PlatformTools
                 }
             }
         }
-        int num = 0;
+        int offset = 0;
         //赋值
         for (int i = 0;i< panels.Length;i++ )
         {
-            panels[i].depth = minDepth + num;
-            num++;
+            panels[i].depth = minDepth + offset;
+            offset++;
         }
     }
 

@@ -81,7 +81,7 @@ using UnityEngine;
 			this.img.gameObject.SetActive(true);
 			this.img.transform.localPosition = new Vector3(0f, -100f, 0f);
 			this.img.alpha = 0f;
-			TweenAlpha component = TweenAlpha.Begin(this.img.gameObject, 0.2f, 1f, 0f);
+			TweenAlpha.Begin(this.img.gameObject, 0.2f, 1f, 0f);
 			Tweener tweener = DoTweenUtil.DOLocalMove(this.img.gameObject, new Vector3(0f, 1f, 0f), 1f);
 			// Vigour changes only when the image finishes rising. Types 1 and 2 give -1, type 3
 			// gives +1, types 4 and 5 give -10, and types 6 and 7 leave it unchanged.
@@ -119,8 +119,8 @@ using UnityEngine;
 		private IEnumerator init2()
 		{
 			yield return new WaitForSeconds(1.5f);
-			TweenAlpha component = TweenAlpha.Begin(this.labobj.gameObject, 0.2f, 0f, 0f);
-			component.SetOnFinished(delegate
+			TweenAlpha tween = TweenAlpha.Begin(this.labobj.gameObject, 0.2f, 0f, 0f);
+			tween.SetOnFinished(delegate
 			{
 				this.starLabAni();
 			});
@@ -147,49 +147,49 @@ using UnityEngine;
 		public void settype(int type)
 		{
 			this.type = type;
-			string text = "Consumption in half1";
-			string text2 = Lan.Common[8];
+			string imgname = "Consumption in half1";
+			string labtext = Lan.Common[8];
 			if (type == 1)
 			{
-				text = "Consumption in half2";
-				text2 = Lan.Common[8];
+				imgname = "Consumption in half2";
+				labtext = Lan.Common[8];
 			}
 			else if (type == 2)
 			{
-				text = "Consumption in half1";
-				text2 = Lan.Common[9];
+				imgname = "Consumption in half1";
+				labtext = Lan.Common[9];
 			}
 			else if (type == 3)
 			{
-				text = "Consumption to restore";
-				text2 = Lan.Common[38];
+				imgname = "Consumption to restore";
+				labtext = Lan.Common[38];
 			}
 			else if (type == 4)
 			{
-				text = string.Empty;
-				text2 = Lan.Common[5];
+				imgname = string.Empty;
+				labtext = Lan.Common[5];
 			}
 			else if (type == 5)
 			{
-				text = string.Empty;
-				text2 = Lan.Common[4];
+				imgname = string.Empty;
+				labtext = Lan.Common[4];
 			}
 			else if (type == 6)
 			{
-				text = "bulaoshouchengfanbei";
-				text2 = string.Empty;
+				imgname = "bulaoshouchengfanbei";
+				labtext = string.Empty;
 			}
 			else if (type == 7)
 			{
-				text = "zhanlipinfanbei";
-				text2 = string.Empty;
+				imgname = "zhanlipinfanbei";
+				labtext = string.Empty;
 			}
-			this.lab.text = text2;
+			this.lab.text = labtext;
 			// An empty key clears the sprite instead of resolving an image name. In English the
 			// name gets "en" appended, so "zhanlipinfanbei" becomes "zhanlipinfanbeien".
-			if (text != string.Empty)
+			if (imgname != string.Empty)
 			{
-				this.img.spriteName = text + (Statics.isEN() ? "en" : string.Empty);
+				this.img.spriteName = imgname + (Statics.isEN() ? "en" : string.Empty);
 				this.img.refreImgSize();
 			}
 			else
@@ -220,39 +220,39 @@ using UnityEngine;
 
 		public static SupplyTipBuff showTip(int type, MainMap mainmap, int oldlv)
 		{
-			SupplyTipBuff component = Prefabs.addObj(mainmap.getMainShip().gameObject, Prefabs.SupplyTipBuff).GetComponent<SupplyTipBuff>();
-			component.transform.localPosition = new Vector3(0f, 200f, 0f);
-			component.mainmap = mainmap;
-			component.oldlv = oldlv;
+			SupplyTipBuff tip = Prefabs.addObj(mainmap.getMainShip().gameObject, Prefabs.SupplyTipBuff).GetComponent<SupplyTipBuff>();
+			tip.transform.localPosition = new Vector3(0f, 200f, 0f);
+			tip.mainmap = mainmap;
+			tip.oldlv = oldlv;
 			// On close, the finishing tip's index is removed and the last tip in the list starts
 			// next. The following tip is therefore taken from the end of the list, not the front.
-			component.setCloseCallBack(delegate(int index)
+			tip.setCloseCallBack(delegate(int index)
 			{
 				SupplyTipBuff.listSupplyTip[index].DestroyEx();
 				SupplyTipBuff.listSupplyTip.RemoveAt(index);
 				if (SupplyTipBuff.listSupplyTip.Count > 0)
 				{
-					int num = SupplyTipBuff.listSupplyTip.Count - 1;
-					SupplyTipBuff.listSupplyTip[num].startAni();
+					int last = SupplyTipBuff.listSupplyTip.Count - 1;
+					SupplyTipBuff.listSupplyTip[last].startAni();
 				}
 			});
 			// An empty list means this tip plays at once with index 0.
 			if (SupplyTipBuff.listSupplyTip.Count <= 0)
 			{
-				component.setid(SupplyTipBuff.listSupplyTip.Count);
-				SupplyTipBuff.listSupplyTip.Add(component);
-				component.settype(type);
-				component.startAni();
+				tip.setid(SupplyTipBuff.listSupplyTip.Count);
+				SupplyTipBuff.listSupplyTip.Add(tip);
+				tip.settype(type);
+				tip.startAni();
 			}
 			else
 			{
 				// A queued tip takes Count - 1 as its index, so two tips can share an index. For
 				// example, the first and second tips both get 0.
-				component.setid(SupplyTipBuff.listSupplyTip.Count - 1);
-				SupplyTipBuff.listSupplyTip.Add(component);
-				component.settype(type);
-				component.gameObject.SetActive(false);
+				tip.setid(SupplyTipBuff.listSupplyTip.Count - 1);
+				SupplyTipBuff.listSupplyTip.Add(tip);
+				tip.settype(type);
+				tip.gameObject.SetActive(false);
 			}
-			return component;
+			return tip;
 		}
 	}

@@ -29,17 +29,17 @@ public class TaskInfoItem : BaseObject
 	public void setTaskInfo(LevelTaskType type, int leveid)
 	{
 		int hashCode = type.GetHashCode();
-		int num = LocalDataPrefs.gameData.getTaskPro(leveid, hashCode);
+		int pro = LocalDataPrefs.gameData.getTaskPro(leveid, hashCode);
 		int taskSum = Data.getTaskSum(leveid, hashCode);
 		// Progress at or above the total is capped at the total and turns the texts green.
-		if (num >= taskSum)
+		if (pro >= taskSum)
 		{
-			num = taskSum;
+			pro = taskSum;
 			this.labpro.color = Color.green;
 			this.labcontent.color = Color.green;
 		}
-		this.labpro.text = num + "/" + taskSum;
-		if (num >= taskSum)
+		this.labpro.text = pro + "/" + taskSum;
+		if (pro >= taskSum)
 		{
 			this.imgselect.gameObject.SetActive(true);
 		}

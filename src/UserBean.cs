@@ -332,14 +332,14 @@ herobean.isbuy=true;
     /// </summary>
     /// <returns>The cannon attack.</returns>
     public int getCannonAttack() {
-        int num = 0;
+        int attack = 0;
         List<WeaponItemBean> items = getWeaponItems();
         for (int i = 0; i < items.Count; i++) {
             if (items[i].gettype() == (EnumShipItem.gun).GetHashCode()) {
-                num = num + items[i].getvalue();
+                attack = attack + items[i].getvalue();
             }
         }
-        return num;
+        return attack;
     }
     public int getCannonNum() {
         int index = 0;

@@ -96,10 +96,10 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The gunnum.</returns>
     public int getgunnum()
     {
-        int num = LevelData.getWeaponItem(id).gun;
+        int gun = LevelData.getWeaponItem(id).gun;
         // Ammo count falls as level rises. For example, gun 20, gunadd 1.5 and lv 3 give 20 - 4 =
         // 16.
-        return num - Mathf.FloorToInt(getgunadd() * lv);
+        return gun - Mathf.FloorToInt(getgunadd() * lv);
     }
     /// <summary>
     /// 获取护盾的血量
@@ -107,10 +107,10 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The addhp.</returns>
     public int getaddhp()
     {
-        int num = LevelData.getWeaponItem(id).gun;
+        int gun = LevelData.getWeaponItem(id).gun;
         // Uses the same gun field as getgunnum but adds the bonus, so shields gain HP as level
         // rises.
-        return num + Mathf.FloorToInt(getgunadd() * lv);
+        return gun + Mathf.FloorToInt(getgunadd() * lv);
     }
     /// <summary>
     ///gets the gunaddnext.后一颗级的炮弹数目
@@ -118,8 +118,8 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The gunaddnext.</returns>
     public int getgunaddnext()
     {
-        int num = LevelData.getWeaponItem(id).gun;
-        return num - Mathf.FloorToInt(getgunadd() * (lv + 1));
+        int gun = LevelData.getWeaponItem(id).gun;
+        return gun - Mathf.FloorToInt(getgunadd() * (lv + 1));
     }
     /// <summary>
     /// 获取下一级的血量
@@ -127,8 +127,8 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The addhpnext.</returns>
     public int getaddhpnext()
     {
-        int num = LevelData.getWeaponItem(id).gun;
-        return num + Mathf.FloorToInt(getgunadd() * (lv + 1));
+        int gun = LevelData.getWeaponItem(id).gun;
+        return gun + Mathf.FloorToInt(getgunadd() * (lv + 1));
     }
 	/// <summary>
     /// 获取特定等级的值
@@ -148,8 +148,8 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The gunaddbefore.</returns>
 	public int getgunaddbefore(int addlv)
 	{
-		int num = LevelData.getWeaponItem(id).gun;
-		return num - Mathf.FloorToInt(getgunadd() * (lv-addlv>0?lv-addlv:0));
+		int gun = LevelData.getWeaponItem(id).gun;
+		return gun - Mathf.FloorToInt(getgunadd() * (lv-addlv>0?lv-addlv:0));
 	}
 	/// <summary>
     ///获取防御罩特定级的值 
@@ -157,8 +157,8 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The addhpbefore.</returns>
 	public int getaddhpbefore(int addlv)
 	{
-        int num = LevelData.getWeaponItem(id).gun;
-        return num +Mathf.FloorToInt( getgunadd() * (lv - addlv > 0 ? lv - addlv : 0));
+        int gun = LevelData.getWeaponItem(id).gun;
+        return gun +Mathf.FloorToInt( getgunadd() * (lv - addlv > 0 ? lv - addlv : 0));
 	}
 	
     /// <summary>

@@ -15,7 +15,7 @@ public class waves : BaseObject {
     private float offx = 0;
     private int count = 2;
     private int speed = 1;
-    private int num = 0;
+    private int frames = 0;
     // Use this for initialization
     void Awake () {
         img1 = transform.Find("aniobj/img1").GetComponent<UISprite>();
@@ -25,10 +25,10 @@ public class waves : BaseObject {
 	
 	// Update is called once per frame
 	void Update () {
-        num++;
+        frames++;
         // Moves only on every count-th frame, by speed/10 units each time. With count 2 and speed
         // 1, that is 0.05 units per frame.
-        if (num % count == 0) {
+        if (frames % count == 0) {
             offx -= speed / 10f;
             aniobj.transform.localPosition = new Vector3(offx, 0, 0);
 
