@@ -15,14 +15,14 @@ public partial class BuildBase : BaseObject {
 			
 				mainMap.setSkillOpera (true);
 				Boss4RandomMove (delegate() {
-					List<MapCell> list1 = mainMap.FindMapCells(mapcell,2,true);
+					List<MapCell> nearcells = mainMap.FindMapCells(mapcell,2,true);
 
-					List<MapCell> list2 = new List<MapCell>();
+					List<MapCell> freecells = new List<MapCell>();
 					// The boss's own cell and the player's cell are removed so no escort ship
 					// spawns on either of them.
-					list1.Remove(mapcell);
+					nearcells.Remove(mapcell);
 
-					list1.Remove(mainMap.getMainShip().mapcell);
+					nearcells.Remove(mainMap.getMainShip().mapcell);
 					//生成漩涡
 					int count = 2;
 					// The phase sets the most escort ships spawned: 2 in phase 0, 4 in phase 1 and
@@ -37,44 +37,44 @@ public partial class BuildBase : BaseObject {
 						mainMap.AddBuildFromTypeRandomCell(BuildType.BuildTornado,null);
 					}
 
-					for (int i = 0; i < list1.Count; i++)
+					for (int i = 0; i < nearcells.Count; i++)
 					{
-						MapCell cell = list1[i];
+						MapCell cell = nearcells[i];
 						// Only passable cells qualify; wreckage on them is removed first so the
 						// ship can be placed.
 						if (cell!= null && cell.isCanPass(true)){
 							if (cell.getwreckageBase() != null){
 								cell.getwreckageBase().RemoveSelf();
 							}
-							list2.Add(cell);
+							freecells.Add(cell);
 						}
 					}
-					int listcount = list2.Count;
-					int count3 = 0;
+					int listcount = freecells.Count;
+					int donecount = 0;
 					if (listcount > 0){
 						for (int i = 0; i < listcount; i++)
 						{
-							// Cells past the cap add to count3 at once, so the completion check
+							// Cells past the cap add to donecount at once, so the completion check
 							// still reaches listcount. Example: 6 free cells and a cap of 4 give 2
-							// immediate increments, then 4 delayed spawns bring count3 to 6.
+							// immediate increments, then 4 delayed spawns bring donecount to 6.
 							if (i >= count)
 							{
-								count3++;
+								donecount++;
 								continue;
 							}
-							MapCell cell = list2[i];
-							// Spawns are staggered by 0.2 s per index; count3 is shared by
+							MapCell cell = freecells[i];
+							// Spawns are staggered by 0.2 s per index; donecount is shared by
 							// reference across these closures.
 							StartCoroutine(DelayTimeRun(()=>{
-								BuildBase database = mainMap.AddBuildFromType(0, cell, BuildType.BuildBoss4Ship);
-								database.startAlphaAni(true, 0.5f);
-								database.startAniGuiHuo(()=>{
-									database.setzhaohuo(true,5,database.PirateShipdata.maxhp);
+								BuildBase ship = mainMap.AddBuildFromType(0, cell, BuildType.BuildBoss4Ship);
+								ship.startAlphaAni(true, 0.5f);
+								ship.startAniGuiHuo(()=>{
+									ship.setzhaohuo(true,5,ship.PirateShipdata.maxhp);
 								});
-								count3++;
+								donecount++;
 								// Only the spawn that completes the count invokes the callback and
 								// turns skill operation off.
-								if (count3 >= listcount){
+								if (donecount >= listcount){
 									if (ismovecamera){
 										StartCoroutine(DelayTimeRun(()=>{
 											mainMap.refreMapLocalAni(mainMap.getMainShip().mapcell,()=>{
@@ -217,8 +217,8 @@ public partial class BuildBase : BaseObject {
 			// second ring holds the boss is used.
 			if (mainMap.builds[i].gettype() == BuildType.BuildVolcano && mainMap.builds[i].isWork && !mainMap.builds[i].isSleepVolcano){
 				List<MapCell> list = mainMap.FindMapCells(mainMap.builds[i].mapcell);
-				List<MapCell> list2 = mainMap.FindMapCellsVolcano2(mainMap.builds[i].mapcell);
-				if (list.Contains(mapcell) || list2.Contains(mapcell)){
+				List<MapCell> ring2 = mainMap.FindMapCellsVolcano2(mainMap.builds[i].mapcell);
+				if (list.Contains(mapcell) || ring2.Contains(mapcell)){
 					buildvolcano = mainMap.builds[i];
 					break;
 				}
@@ -302,8 +302,8 @@ public partial class BuildBase : BaseObject {
 		{
 			if (mainMap.builds[i].gettype() == BuildType.BuildVolcano && mainMap.builds[i].isWork &&!mainMap.builds[i].isSleepVolcano){
 				List<MapCell> list = mainMap.FindMapCells(mainMap.builds[i].mapcell);
-				List<MapCell> list2 = mainMap.FindMapCellsVolcano2(mainMap.builds[i].mapcell);
-				if (list.Contains(mapcell) || list2.Contains(mapcell)){
+				List<MapCell> ring2 = mainMap.FindMapCellsVolcano2(mainMap.builds[i].mapcell);
+				if (list.Contains(mapcell) || ring2.Contains(mapcell)){
 					buildvolcano = mainMap.builds[i];
 					break;
 				}

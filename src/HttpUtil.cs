@@ -98,11 +98,11 @@ public class HttpUtil
 			
 			if (code == HttpError.success) {
 				print ("城市获取成功");
-				CountryInfo temp2 = JsonMapper.ToObject<CountryInfo> (strjson);
-				LocalDataPrefs.countryinfo = temp2;
-				string[] temp = temp2.address.Split (new char[] {'|'});
-				if (temp.Length > 0) {
-					callback (temp [0]);
+				CountryInfo country = JsonMapper.ToObject<CountryInfo> (strjson);
+				LocalDataPrefs.countryinfo = country;
+				string[] parts = country.address.Split (new char[] {'|'});
+				if (parts.Length > 0) {
+					callback (parts [0]);
 				}
 
 			} else {
@@ -723,11 +723,11 @@ public class HttpUtil
 	//获取平台标记
 	public static string getplatform ()
 	{
-		string temp = "0";
+		string platform = "0";
 		if (Statics.isGoogle) {
-			temp = "4";
+			platform = "4";
 		}
-		return temp;
+		return platform;
 	}
 
 

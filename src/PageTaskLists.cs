@@ -142,8 +142,8 @@ public class PageTaskLists : PageBase
             int tpro1 = LocalDataPrefs.gameData.getCurTaskPro(type1).getValue();
             int tpro2 = LocalDataPrefs.gameData.getCurTaskPro(type2).getValue();
 
-            float per1 = (float)tpro1 / (float)b1.targetvalue.getValue();
-            float per2 = (float)tpro2 / (float)b2.targetvalue.getValue();
+            float per1 = (float)tpro1 / b1.targetvalue.getValue();
+            float per2 = (float)tpro2 / b2.targetvalue.getValue();
             if (per1 > per2)
             {
                 return -1;
