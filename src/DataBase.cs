@@ -275,8 +275,7 @@ public class DataBase
         }
         else
         {
-            byte[] tb = getRec();
-            return tb;
+            return getRec();
         }
     }
 

@@ -85,10 +85,9 @@ public class WeaponItemBean:SerializableBean
     /// <returns>The value.</returns>
     public int getvalue()
     {
-        int initgun = LevelData.getWeaponItemAtt(id);
+        int initatt = LevelData.getWeaponItemAtt(id);
         // Floored after scaling. For example, att 10, attadd 1.5 and lv 3 give 10 + 4 = 14.
-        int value = initgun + Mathf.FloorToInt(getattadd() * lv);
-        return value;
+        return initatt + Mathf.FloorToInt(getattadd() * lv);
     }
     /// <summary>
     /// 获得弹药数量
@@ -137,10 +136,9 @@ public class WeaponItemBean:SerializableBean
     /// <param name="addlv">Addlv.</param>
 	public int getvaluebefore(int addlv)
 	{
-		int initgun = LevelData.getWeaponItemAtt(id);
+		int initatt = LevelData.getWeaponItemAtt(id);
 		// The level is clamped to 0 when addlv is larger than lv.
-		int value = initgun + Mathf.FloorToInt(getattadd() * (lv -addlv > 0 ?lv -addlv:0));
-		return value;
+		return initatt + Mathf.FloorToInt(getattadd() * (lv -addlv > 0 ?lv -addlv:0));
 	}
 	/// <summary>
     /// gets the gunaddbefore.获取子弹特定等级的值
@@ -166,9 +164,8 @@ public class WeaponItemBean:SerializableBean
     /// </summary>
     /// <returns>The nextvalue.</returns>
     public int getnextvalue() {
-        int initgun = LevelData.getWeaponItemAtt(id);
-        int value = initgun + Mathf.FloorToInt(getattadd() * (lv+1 ));
-        return value;
+        int initatt = LevelData.getWeaponItemAtt(id);
+        return initatt + Mathf.FloorToInt(getattadd() * (lv+1 ));
     }
     #endregion
 
